@@ -141,7 +141,7 @@ public class LanternInfoManager : MonoBehaviour
                 if (i != 1)
                 {
                     lanternList[i].lanternLevelText.text = "Lv. " + DataManager.Instance.lanternLevel[i];
-                    lanternList[i].upgradePriceText.text = "" + lanternPro[i].currentPrice;
+                    lanternList[i].upgradePriceText.text = "" + lanternPro[i].currentPrice.ToString();
                 }
                 else if (i == 1)
                 {
@@ -151,9 +151,9 @@ public class LanternInfoManager : MonoBehaviour
                 }
             }
 
-            lanternList[0].lanternAbilityText.text = "골드 생산량이 <color=#E5CC00FF>" + lanternPro[0].increaseAbility + "</color> 증가합니다.\n" + "골드 생산량: <color=#E5CC00FF>" + (lanternPro[0].basicAbility + lanternPro[0].increaseAbility * DataManager.Instance.lanternLevel[0]) + "</color>";
+            lanternList[0].lanternAbilityText.text = "골드 생산량이 <color=#E5CC00FF>" + lanternPro[0].increaseAbility.ToString() + "</color> 증가합니다.\n" + "골드 생산량: <color=#E5CC00FF>" + (lanternPro[0].basicAbility + lanternPro[0].increaseAbility * DataManager.Instance.lanternLevel[0]).ToString() + "</color>";
             lanternList[1].lanternAbilityText.text = "랜턴 효율이 <color=#E5CC00FF>" + (lanternPro[1].increaseAbility * 100).ToString("0.#") + "%</color> 증가합니다.\n" + "랜턴 효율: <color=#E5CC00FF>" + ((lanternPro[1].basicAbility + lanternPro[1].increaseAbility * soulAdditionalBonusAmount) * 100).ToString("0.##") + "%</color> 증가";
-            lanternList[2].lanternAbilityText.text = "랜턴 용량이 <color=#E5CC00FF>" + lanternSizeUpRatio.ToString("0") + "배</color> 증가합니다.\n" + "랜턴 용량: <color=#E5CC00FF>" + (lanternSize * (lanternSizeUpByOrb + 1)) + "</color>";
+            lanternList[2].lanternAbilityText.text = "랜턴 용량이 <color=#E5CC00FF>" + lanternSizeUpRatio.ToString("0") + "배</color> 증가합니다.\n" + "랜턴 용량: <color=#E5CC00FF>" + (lanternSize * (lanternSizeUpByOrb + 1)).ToString() + "</color>";
             lanternList[3].lanternAbilityText.text = "랜턴 효율이 <color=#E5CC00FF>" + (lanternPro[3].increaseAbility * 100).ToString("0.#") + "%</color> 증가합니다.\n" + "랜턴 효율: <color=#E5CC00FF>" + ((lanternPro[3].basicAbility + lanternPro[3].increaseAbility * DataManager.Instance.lanternLevel[3]) * 100).ToString("0.##") + "%</color> 증가";
             lanternList[4].lanternAbilityText.text = "랜턴 용량이 <color=#E5CC00FF>" + (lanternPro[4].increaseAbility * 100).ToString("0.#") + "%</color> 증가합니다.\n" + "랜턴 용량: <color=#E5CC00FF>" + ((lanternPro[4].basicAbility + lanternPro[4].increaseAbility * DataManager.Instance.lanternLevel[4]) * 100).ToString("0") + "%</color> 증가";
         }
@@ -164,7 +164,7 @@ public class LanternInfoManager : MonoBehaviour
                 if (i != 1)
                 {
                     lanternList[i].lanternLevelText.text = "Lv. " + DataManager.Instance.lanternLevel[i];
-                    lanternList[i].upgradePriceText.text = "" + lanternPro[i].currentPrice;
+                    lanternList[i].upgradePriceText.text = "" + lanternPro[i].currentPrice.ToString();
                 }
                 else if (i == 1)
                 {
@@ -173,9 +173,9 @@ public class LanternInfoManager : MonoBehaviour
                 }
             }
 
-            lanternList[0].lanternAbilityText.text = "Gold production <color=#E5CC00FF>" + lanternPro[0].increaseAbility + "</color>\n" + "Total gold production: <color=#E5CC00FF>" + (lanternPro[0].basicAbility + lanternPro[0].increaseAbility * DataManager.Instance.lanternLevel[0]) + "</color>";
+            lanternList[0].lanternAbilityText.text = "Gold production <color=#E5CC00FF>" + lanternPro[0].increaseAbility.ToString() + "</color>\n" + "Total gold production: <color=#E5CC00FF>" + (lanternPro[0].basicAbility + lanternPro[0].increaseAbility * DataManager.Instance.lanternLevel[0]).ToString() + "</color>";
             lanternList[1].lanternAbilityText.text = "Lantern efficiency <color=#E5CC00FF>" + (lanternPro[1].increaseAbility * 100).ToString("0.#") + "%" + "</color>\n" + "Total lantern efficiency: <color=#E5CC00FF>" + ((lanternPro[1].basicAbility + lanternPro[1].increaseAbility * soulAdditionalBonusAmount) * 100).ToString("0.##") + "%" + "</color>";
-            lanternList[2].lanternAbilityText.text = "Lantern capacity <color=#E5CC00FF>" + lanternSizeUpRatio.ToString("0") + "</color> multiply\n" + "Total lantern capacity: <color=#E5CC00FF>" + (lanternSize * (lanternSizeUpByOrb + 1)) + "</color>";
+            lanternList[2].lanternAbilityText.text = "Lantern capacity <color=#E5CC00FF>" + lanternSizeUpRatio.ToString("0") + "</color> multiply\n" + "Total lantern capacity: <color=#E5CC00FF>" + (lanternSize * (lanternSizeUpByOrb + 1)).ToString() + "</color>";
             lanternList[3].lanternAbilityText.text = "Lantern efficiency <color=#E5CC00FF>" + (lanternPro[3].increaseAbility * 100).ToString("0.#") + "%" + "</color>\n" + "Total lantern efficiency: <color=#E5CC00FF>" + ((lanternPro[3].basicAbility + lanternPro[3].increaseAbility * DataManager.Instance.lanternLevel[3]) * 100).ToString("0.##") + "%" + "</color>";
             lanternList[4].lanternAbilityText.text = "Lantern capacity <color=#E5CC00FF>" + (lanternPro[4].increaseAbility * 100).ToString("0.#") + "%" + "</color>\n" + "Total lantern capacity: <color=#E5CC00FF>" + ((lanternPro[4].basicAbility + lanternPro[4].increaseAbility * DataManager.Instance.lanternLevel[4]) * 100).ToString("0") + "%" + "</color>";
         }
@@ -186,7 +186,7 @@ public class LanternInfoManager : MonoBehaviour
         soulAmountText.text = "" + soulNum;
         // Capacity shown is lanternSize times (1 + orb bonus), e.g. 1000 with a 0.5 bonus shows
         // 1500; the same expression is the clamp used everywhere else.
-        lantern_rightText.text = "" + lanternProduce.ToString() + "/s\n+" + (lanternEfficiency * 100).ToString("0.##") + "%\n\n" + (lanternSize * (lanternSizeUpByOrb + 1)) + "";
+        lantern_rightText.text = "" + lanternProduce.ToString() + "/s\n+" + (lanternEfficiency * 100).ToString("0.##") + "%\n\n" + (lanternSize * (lanternSizeUpByOrb + 1)).ToString() + "";
         collectGoldText.text = "" + DataManager.Instance.currentLanternProducedAmount.ToString();
     }
 

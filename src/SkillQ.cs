@@ -41,11 +41,11 @@ public class SkillQ : MonoBehaviour
             if (backward == false)
             {
                 // Assumes every "Enemy" collider has a MinionController on itself or a parent.
-                coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.Q_forwardDamageRate, true);
+                coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.Q_forwardDamageRate, true, false);
             }
             else
             {
-                coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.Q_backwardDamageRate, true);
+                coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.Q_backwardDamageRate, true, false);
             }
         }
     }

@@ -18,7 +18,7 @@ public class SkillR : MonoBehaviour
         {
             // The minion's own tweens are stopped first so they don't fight the knock-back jump.
             coll.GetComponentInParent<MinionController>().StopAllTweens();
-            coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.R_DamageRate, true);
+            coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.R_DamageRate, true, false);
             // Only a minion still active after the damage is knocked back.
             if (coll.transform.parent.gameObject.activeSelf)
             {

@@ -44,7 +44,7 @@ public class SkillW : MonoBehaviour
     {
         if (coll.CompareTag("Enemy"))
         {
-            coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.W_DamageRate, true);
+            coll.GetComponentInParent<MinionController>().TakeDamage(GameManager.AP * gameManager.W_DamageRate, true, false);
             // A shot hits at most one enemy; it disappears on the first hit.
             gameObject.SetActive(false);
         }

@@ -286,40 +286,40 @@ public class TextManager : MonoBehaviour
             // Shown damage is base AD scaled by (1 + multiplier). With AD 200 and multipleAD 0.5
             // the label reads 300. The cast puts the factor into the same type as GameManager.AD
             // before multiplying.
-            basicAttackExplanationText.text = "적과 부딪칠 때마다 <color=#ffff00ff>100% (" + (GameManager.AD * (Lanvabex.Money)(1 + GameManager.multipleAD)) + ") </color>" + " 의 물리 피해를 입힙니다.";
+            basicAttackExplanationText.text = "적과 부딪칠 때마다 <color=#ffff00ff>100% (" + (GameManager.AD * (Lanvabex.Money)(1 + GameManager.multipleAD)).ToString() + ") </color>" + " 의 물리 피해를 입힙니다.";
             QTitleText.text = "현혹의 구슬";
             // The rate is printed as a percentage with at most two decimals. A rate of 1.25 shows
             // as "125", and 0.333 shows as "33.3". The decimal separator follows the current
             // culture. The value in brackets is AP × rate × (1 + multipleAP). With AP 100, rate
             // 1.25 and multipleAP 0.2 that gives 150.
-            QExplanationText.text = "구슬을 던져 <color=#ffff00ff>" + (gameManager.Q_forwardDamageRate*100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_forwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)) + ")</color>" + " 의 마법 피해를 입힙니다.\n구슬을 당겨올 때는 " + "<color=#ffff00ff>"+ (gameManager.Q_backwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_backwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)) + ")</color>" + " 의 마법 피해를 입힙니다.";
+            QExplanationText.text = "구슬을 던져 <color=#ffff00ff>" + (gameManager.Q_forwardDamageRate*100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_forwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)).ToString() + ")</color>" + " 의 마법 피해를 입힙니다.\n구슬을 당겨올 때는 " + "<color=#ffff00ff>"+ (gameManager.Q_backwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_backwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)).ToString() + ")</color>" + " 의 마법 피해를 입힙니다.";
             WTitleText.text = "여우불";
             // The foxfire count grows by 2 for each level of skinLevel[8]. Level 0 gives 3 and
             // level 2 gives 7. The skinLevel array needs at least 9 entries.
-            WExplanationText.text = "가까운 적을 추적하는 여우불 <color=#ffff00ff>" + (3 + 2 * DataManager.Instance.skinLevel[8]) + "개</color>" + "를 발사합니다\n여우불 하나 당 <color=#ffff00ff>" + (gameManager.W_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.W_DamageRate * (Lanvabex.Money)(1+GameManager.multipleAP)) + ")</color>" + " 마법 피해를 입힙니다.";
+            WExplanationText.text = "가까운 적을 추적하는 여우불 <color=#ffff00ff>" + (3 + 2 * DataManager.Instance.skinLevel[8]) + "개</color>" + "를 발사합니다\n여우불 하나 당 <color=#ffff00ff>" + (gameManager.W_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.W_DamageRate * (Lanvabex.Money)(1+GameManager.multipleAP)).ToString() + ")</color>" + " 마법 피해를 입힙니다.";
             ETitleText.text = "매혹";
             // The first figure has no number in brackets because it is a share of max health,
             // which this class does not read. Only the AP part is converted to an amount.
-            EExplanationText.text = "최대 체력의 <color=#ffff00ff>" + (gameManager.E_healRateByHP * 100).ToString("0.##") + "%</color>" + " 를 회복합니다.\n주문력의 <color=#ffff00ff>" + (gameManager.E_healRateByAP * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.E_healRateByAP * (Lanvabex.Money)(1+GameManager.multipleAP)) + ")</color>" + " 만큼 추가로 체력을 회복합니다.";
+            EExplanationText.text = "최대 체력의 <color=#ffff00ff>" + (gameManager.E_healRateByHP * 100).ToString("0.##") + "%</color>" + " 를 회복합니다.\n주문력의 <color=#ffff00ff>" + (gameManager.E_healRateByAP * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.E_healRateByAP * (Lanvabex.Money)(1+GameManager.multipleAP)).ToString() + ")</color>" + " 만큼 추가로 체력을 회복합니다.";
             RTitleText.text = "혼령 질주";
             // The factors are multiplied in a different order than for Q and W. The product is the
             // same as long as the multiplication is commutative for this type.
-            RExplanationText.text = "전방으로 질주하며 <color=#ffff00ff>" + (gameManager.R_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)(1 + GameManager.multipleAP) * (Lanvabex.Money)gameManager.R_DamageRate) + ")</color>" + " 마법 피해를 입힙니다.";
+            RExplanationText.text = "전방으로 질주하며 <color=#ffff00ff>" + (gameManager.R_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)(1 + GameManager.multipleAP) * (Lanvabex.Money)gameManager.R_DamageRate).ToString() + ")</color>" + " 마법 피해를 입힙니다.";
         }
         else
         {
             basicAttackTitleText.text = "Melee";
             // The English branch must stay in step with the Korean one. Each formula is written
             // out twice, so a change to one branch needs the same change in the other.
-            basicAttackExplanationText.text = "Ahri hits an enemy, dealing <color=#ffff00ff>100% (" + (GameManager.AD * (Lanvabex.Money)(1 + GameManager.multipleAD)) + ") </color>" + " Melee Damage.";
+            basicAttackExplanationText.text = "Ahri hits an enemy, dealing <color=#ffff00ff>100% (" + (GameManager.AD * (Lanvabex.Money)(1 + GameManager.multipleAD)).ToString() + ") </color>" + " Melee Damage.";
             QTitleText.text = "Orb of Deception";
-            QExplanationText.text = "Send orbs dealing <color=#ffff00ff>" + (gameManager.Q_forwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_forwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)) + ")</color>" + " Magic Damage.\n Pull orbs dealing " + "<color=#ffff00ff>" + (gameManager.Q_backwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_backwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)) + ")</color>" + " Magic Damage.";
+            QExplanationText.text = "Send orbs dealing <color=#ffff00ff>" + (gameManager.Q_forwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_forwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)).ToString() + ")</color>" + " Magic Damage.\n Pull orbs dealing " + "<color=#ffff00ff>" + (gameManager.Q_backwardDamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.Q_backwardDamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)).ToString() + ")</color>" + " Magic Damage.";
             WTitleText.text = "Fox-Fire";
-            WExplanationText.text = "Fire <color=#ffff00ff>" + (3 + 2 * DataManager.Instance.skinLevel[8]) + "</color>" + " Foxfires to nearest enemy.\nEach Foxfire deals <color=#ffff00ff>" + (gameManager.W_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.W_DamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)) + ")</color>" + " Magic Damage.";
+            WExplanationText.text = "Fire <color=#ffff00ff>" + (3 + 2 * DataManager.Instance.skinLevel[8]) + "</color>" + " Foxfires to nearest enemy.\nEach Foxfire deals <color=#ffff00ff>" + (gameManager.W_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.W_DamageRate * (Lanvabex.Money)(1 + GameManager.multipleAP)).ToString() + ")</color>" + " Magic Damage.";
             ETitleText.text = "Charm";
-            EExplanationText.text = "Heal <color=#ffff00ff>" + (gameManager.E_healRateByHP * 100).ToString("0.##") + "%</color>" + " of Total Health." + "Heal additional Health equal to <color=#ffff00ff>" + (gameManager.E_healRateByAP * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.E_healRateByAP * (Lanvabex.Money)(1+GameManager.multipleAP)) + ")</color>" + " Abillity Point.";
+            EExplanationText.text = "Heal <color=#ffff00ff>" + (gameManager.E_healRateByHP * 100).ToString("0.##") + "%</color>" + " of Total Health." + "Heal additional Health equal to <color=#ffff00ff>" + (gameManager.E_healRateByAP * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)gameManager.E_healRateByAP * (Lanvabex.Money)(1+GameManager.multipleAP)).ToString() + ")</color>" + " Abillity Point.";
             RTitleText.text = "Spirit Rush";
-            RExplanationText.text = "Ahri dashes infront, dealing <color=#ffff00ff>" + (gameManager.R_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)(1 + GameManager.multipleAP) * (Lanvabex.Money)gameManager.R_DamageRate) + ")</color>" + " Magic Damage.";
+            RExplanationText.text = "Ahri dashes infront, dealing <color=#ffff00ff>" + (gameManager.R_DamageRate * 100).ToString("0.##") + "% (" + (GameManager.AP * (Lanvabex.Money)(1 + GameManager.multipleAP) * (Lanvabex.Money)gameManager.R_DamageRate).ToString() + ")</color>" + " Magic Damage.";
         }
         
     }
@@ -405,14 +405,14 @@ public class TextManager : MonoBehaviour
             itemName.text = "" + itemInfoManager.itemPro_AD[itemNum].korName;
             // Shown power is itemAbility × owned count × (1 + itemAbility_bonus). With ability 10,
             // 5 owned and a bonus of 0.2 the label reads 60. If none are owned the label reads 0.
-            abilityNumberText.text = "공격력: "  + (itemInfoManager.itemPro_AD[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_AD[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AD[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "공격력: "  + ((itemInfoManager.itemPro_AD[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_AD[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AD[itemNum].itemAbility_bonus)).ToString();
         }
         else
         {
             itemName.text = "" + itemInfoManager.itemPro_AD[itemNum].engName;
-            abilityNumberText.text = "Attack Damage: " + (itemInfoManager.itemPro_AD[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_AD[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AD[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "Attack Damage: " + ((itemInfoManager.itemPro_AD[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_AD[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AD[itemNum].itemAbility_bonus)).ToString();
         }
 
 
@@ -473,14 +473,14 @@ public class TextManager : MonoBehaviour
             itemName.text = "" + itemInfoManager.itemPro_AP[itemNum].korName;
             // Same formula as the AD panel. With ability 8, 3 owned and a bonus of 0.5 the label
             // reads 36.
-            abilityNumberText.text = "주문력: " + (itemInfoManager.itemPro_AP[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_AP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AP[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "주문력: " + ((itemInfoManager.itemPro_AP[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_AP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AP[itemNum].itemAbility_bonus)).ToString();
         }
         else
         {
             itemName.text = "" + itemInfoManager.itemPro_AP[itemNum].engName;
-            abilityNumberText.text = "Ability Power: " + (itemInfoManager.itemPro_AP[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_AP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AP[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "Ability Power: " + ((itemInfoManager.itemPro_AP[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_AP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_AP[itemNum].itemAbility_bonus)).ToString();
         }
 
         for (int i = 0; i < starImage.Length; i++)
@@ -527,14 +527,14 @@ public class TextManager : MonoBehaviour
         {
             itemName.text = "" + itemInfoManager.itemPro_HP[itemNum].korName;
             // Same formula as the other panels, applied to health.
-            abilityNumberText.text = "체력: " + (itemInfoManager.itemPro_HP[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_HP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_HP[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "체력: " + ((itemInfoManager.itemPro_HP[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_HP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_HP[itemNum].itemAbility_bonus)).ToString();
         }
         else
         {
             itemName.text = "" + itemInfoManager.itemPro_HP[itemNum].engName;
-            abilityNumberText.text = "Health: " + (itemInfoManager.itemPro_HP[itemNum].itemAbility *
-            (Lanvabex.Money)DataManager.Instance.itemPossess_HP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_HP[itemNum].itemAbility_bonus);
+            abilityNumberText.text = "Health: " + ((itemInfoManager.itemPro_HP[itemNum].itemAbility *
+            (Lanvabex.Money)DataManager.Instance.itemPossess_HP[itemNum]) * (Lanvabex.Money)(1 + itemInfoManager.itemPro_HP[itemNum].itemAbility_bonus)).ToString();
         }
 
         for (int i = 0; i < starImage.Length; i++)
