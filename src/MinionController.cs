@@ -581,8 +581,8 @@ public class MinionController : MonoBehaviour
         {
             GameObject.Find("TutorialManager").SendMessage("RubyTutorial");
 
-            // The ruby drop uses the rune doubling rate.
-            if (GameManager.doubleRuneDropRate > Random.Range(0f, 1f))
+            // The ruby drop uses the ruby doubling rate.
+            if (GameManager.doubleRubyDropRate > Random.Range(0f, 1f))
             {
                 for (int i = 0; i < rubySpawnNum; i++)
                 {

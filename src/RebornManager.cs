@@ -390,6 +390,7 @@ public class RebornManager : MonoBehaviour
         GameManager.criticalAdditionalDamage = 2;
 
         GameManager.killBossHealAmount = 0;
+        GameManager.getStatsAmount = 2;
 
         
 

@@ -77,8 +77,11 @@ public class SaveAndLoad : MonoBehaviour {
 
 		while (true) {
 			if (timer > interval) {
-				Debug.Log("Save");
-				SaveData ();
+				// Nothing is saved while the player has turned auto-save off.
+				if (DataManager.Instance.isAutoSaveOFF == false) {
+					Debug.Log("Save");
+					SaveData ();
+				}
 				timer = 0.0f;
 
 				// The extra scaled wait is added to the 1-second realtime wait below. At timeScale
