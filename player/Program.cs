@@ -59,6 +59,9 @@ public static class Program
         }
         if (arg == null) throw new ArgumentException("unknown command " + words[0]);
         Call(Find(words[0]), arg, words.Length > 2 ? words[2] : null);
+        // The frame the call happened in, and the next (a scene loaded at the end of the first
+        // starts its scripts in the second).
+        Host.Step();
         Host.Step();
     }
 

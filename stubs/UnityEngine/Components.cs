@@ -35,6 +35,10 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public float speed = 1f;
+        // A clip that ends by switching its object off (as a damage text's does): its length in
+        // scaled seconds, 0 for none. It starts over each time the object is switched on.
+        public float deactivateAfter;
+        internal float played;
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public string lastTrigger;
         public void SetTrigger(string name) { lastTrigger = name; }

@@ -173,7 +173,11 @@ namespace UnityEngine
         internal static void WakeTree(GameObject root)
         {
             foreach (var go in Subtree(root).ToList())
-                if (go.activeInHierarchy) foreach (var mb in Behaviours(go)) Wake(mb);
+                if (go.activeInHierarchy)
+                {
+                    foreach (var an in go.components.OfType<Animator>()) an.played = 0;
+                    foreach (var mb in Behaviours(go)) Wake(mb);
+                }
         }
 
         internal static void ActivationChanged(GameObject go, bool before)
@@ -299,6 +303,8 @@ namespace UnityEngine
                 else { invokes.RemoveAt(i); i--; }
                 if (!inv.mb.destroyed) CallMessage(inv.mb, inv.method, null, false);
             }
+            foreach (var an in AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).ToList())
+                if (an.deactivateAfter > 0 && (an.played += Time.deltaTime) >= an.deactivateAfter) an.gameObject.SetActive(false);
             FrameEnd?.Invoke();
             var due = destroys.Where(d => d.due < 0 || Time.time >= d.due).ToList();
             destroys.RemoveAll(d => due.Contains(d));

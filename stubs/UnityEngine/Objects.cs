@@ -120,16 +120,15 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            if (includeInactive || activeInHierarchy)
-            {
-                var c = GetComponent(typeof(T));
-                if (c != null) return (T)(object)c;
-            }
+            // The object's own component is found even while it is inactive; children only when active.
+            var c = GetComponent(typeof(T));
+            if (c != null) return (T)(object)c;
             foreach (Transform child in transform.children)
-            {
-                var r = child.gameObject.GetComponentInChildren<T>(includeInactive);
-                if (r != null) return r;
-            }
+                if (includeInactive || child.gameObject.activeInHierarchy)
+                {
+                    var r = child.gameObject.GetComponentInChildren<T>(includeInactive);
+                    if (r != null) return r;
+                }
             return default;
         }
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();

@@ -182,7 +182,6 @@ namespace UnityEngine
             else throw new InvalidDataException("scene data: bad reference " + r);
             if (go == null) throw new InvalidDataException("scene data: no object " + r);
             if (type == typeof(GameObject) || type == typeof(Object)) return go;
-            if (type == typeof(RectTransform)) return go.AddComponent(typeof(RectTransform));
             var c = go.GetComponent(type);
             if (c == null) throw new InvalidDataException("scene data: " + r + " has no " + type.Name);
             return c;
