@@ -6,7 +6,8 @@
 //   wait <seconds>                 run frames for that much unscaled time
 //   touch <object> | key <name>    one touch at the object / one key press
 //   pause | resume                 OnApplicationPause(true / false)
-//   show [object]                  every active Text (under that object), with its path
+//   show [object]                  every active Text (under that object), with its path,
+//                                  and the object's own sprite
 //   quit                           ends
 using System;
 using System.Globalization;
@@ -55,6 +56,9 @@ public static class Program
             case "show":
                 foreach (var (path, text) in Host.Texts(arg == null ? null : Find(arg)))
                     Host.Print(path + ": " + text.Replace("\n", "\\n"));
+                // A named object's own sprite too (the background, the heroine's face).
+                var sprite = arg == null ? null : Find(arg).GetComponent<SpriteRenderer>();
+                if (sprite != null) Host.Print(arg + " [sprite]: " + sprite.sprite?.name);
                 return;
         }
         if (arg == null) throw new ArgumentException("unknown command " + words[0]);

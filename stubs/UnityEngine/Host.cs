@@ -289,7 +289,11 @@ namespace UnityEngine
             Triggers();
             var live = AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(Behaviours).ToList();
             foreach (var mb in live)
-                if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) { mb.started = true; Message(mb, "Start"); }
+                if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
+                {
+                    // As the engine does, an object that starts is told the application is not paused.
+                    mb.started = true; Message(mb, "OnApplicationPause", false); Message(mb, "Start");
+                }
             foreach (var mb in live)
                 if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Message(mb, "Update");
             foreach (var mb in AllSceneObjects().SelectMany(Behaviours).ToList())
