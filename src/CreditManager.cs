@@ -21,16 +21,12 @@ public class CreditManager : MonoBehaviour
 
     public void ClickInhouseButton(int n)
     {
-        if (n < 0 || n >= storeLinks.Length)
-            return;
         Application.OpenURL(storeLinks[n]);
 
         if (SetFlagFirstTime(n))
         {
             DataManager.Instance.currentOrb += orbReward;
-            GameObject gameManager = GameObject.Find("GameManager");
-            if (gameManager != null)
-                gameManager.GetComponent<GameManager>().SetText();
+            GameObject.Find("GameManager").GetComponent<GameManager>().SetText();
         }
     }
 

@@ -40,10 +40,13 @@ namespace UnityEngine
             SceneManagement.SceneManager.LoadScene(0);
         }
 
+        // Taken when the assembly loads, before any script or test has changed a static.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void TakeSnapshot() { staticSnapshot = SnapshotStatics(); }
+
         public static void Reset()
         {
-            if (staticSnapshot == null) staticSnapshot = SnapshotStatics();
-            else RestoreStatics();
+            RestoreStatics();
             foreach (var go in objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); invokes.Clear(); destroys.Clear(); touching.Clear(); Exceptions.Clear();
             FrameEnd = null;
