@@ -48,7 +48,7 @@ namespace UnityEngine
         {
             RestoreStatics();
             foreach (var go in objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
-            objects.Clear(); invokes.Clear(); destroys.Clear(); touching.Clear(); Exceptions.Clear();
+            objects.Clear(); Changed(); invokes.Clear(); destroys.Clear(); touching.Clear(); Exceptions.Clear();
             FrameEnd = null;
             pendingScene = -1; QuitRequested = false; FrameCount = 0;
             Time.Reset(); Input.Clear();
@@ -75,13 +75,16 @@ namespace UnityEngine
             return v;
         }
 
-        internal static void Register(GameObject go) { objects.Add(go); }
+        internal static void Register(GameObject go) { objects.Add(go); Changed(); }
 
-        internal static IEnumerable<GameObject> AllSceneObjects()
+        // The scene's objects in hierarchy order, kept until the hierarchy changes.
+        static GameObject[] sceneObjects;
+        internal static void Changed() { sceneObjects = null; }
+        internal static GameObject[] AllSceneObjects()
         {
-            foreach (var go in objects.ToList())
-                if (go.InScene && go.transform.parent == null)
-                    foreach (var g in Subtree(go)) yield return g;
+            if (sceneObjects == null)
+                sceneObjects = objects.Where(go => go.InScene && go.transform.parent == null).SelectMany(Subtree).ToArray();
+            return sceneObjects;
         }
         internal static IEnumerable<GameObject> Subtree(GameObject go)
         {
@@ -201,6 +204,7 @@ namespace UnityEngine
 
         internal static void MarkPrefab(GameObject go, bool prefab)
         {
+            Changed();
             foreach (var g in Subtree(go)) g.isPrefab = prefab;
         }
 
@@ -231,6 +235,7 @@ namespace UnityEngine
                     g.destroyed = true;
                 }
                 objects.RemoveAll(g => g.destroyed);
+                Changed();
             }
             else if (obj is Component c && !(c is Transform))
             {
@@ -290,7 +295,7 @@ namespace UnityEngine
             FrameCount++;
             Time.Advance(FrameStep);
             Triggers();
-            var live = AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(Behaviours).ToList();
+            var live = AllSceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (var mb in live)
                 if (!mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
                 {
@@ -299,7 +304,7 @@ namespace UnityEngine
                 }
             foreach (var mb in live)
                 if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Message(mb, "Update");
-            foreach (var mb in AllSceneObjects().SelectMany(Behaviours).ToList())
+            foreach (var mb in AllSceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
                 foreach (var co in mb.coroutines.ToList())
                     if (!co.done && Ready(co) && !mb.destroyed) Advance(co);
             for (int i = 0; i < invokes.Count; i++)
@@ -330,7 +335,7 @@ namespace UnityEngine
 
         public static void Pause(bool paused)
         {
-            foreach (var mb in AllSceneObjects().SelectMany(Behaviours).ToList())
+            foreach (var mb in AllSceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
                 if (!mb.destroyed) Message(mb, "OnApplicationPause", paused);
         }
 

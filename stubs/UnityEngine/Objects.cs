@@ -219,6 +219,7 @@ namespace UnityEngine
             children.AddRange(t.children);
             foreach (var c in children) c.parentTransform = this;
             if (parentTransform != null) parentTransform.children[parentTransform.children.IndexOf(t)] = this;
+            Host.Changed();
         }
 
         public Transform parent
@@ -264,12 +265,13 @@ namespace UnityEngine
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
+            Host.Changed();
             if (worldPositionStays) { position = pos; rotation = rot; }
             if (newParent != null && newParent.gameObject.isPrefab != gameObject.isPrefab) Host.MarkPrefab(gameObject, newParent.gameObject.isPrefab);
             Host.ActivationChanged(gameObject, before);
         }
-        public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); } }
-        public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
+        public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); Host.Changed(); } }
+        public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); Host.Changed(); } }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)

@@ -62,6 +62,7 @@ namespace UnityEngine
         {
             child.parentTransform = parent;
             parent.children.Add(child);
+            Host.Changed();
         }
 
         static GameObject Create(JsonElement e, Transform parent, bool prefab, List<(Component, JsonElement)> pending)
