@@ -7,7 +7,7 @@
 //   touch <object> | key <name>    one touch at the object / one key press
 //   pause | resume                 OnApplicationPause(true / false)
 //   show [object]                  every active Text (under that object), with its path,
-//                                  and the object's own sprite
+//                                  the object's own sprite and the last sounds under it
 //   quit                           ends
 using System;
 using System.Globalization;
@@ -56,9 +56,12 @@ public static class Program
             case "show":
                 foreach (var (path, text) in Host.Texts(arg == null ? null : Find(arg)))
                     Host.Print(path + ": " + text.Replace("\n", "\\n"));
-                // A named object's own sprite too (the background, the heroine's face).
-                var sprite = arg == null ? null : Find(arg).GetComponent<SpriteRenderer>();
+                // A named object's own sprite too (the background, the heroine's face), and the
+                // last sound of each audio source under it.
+                if (arg == null) return;
+                var sprite = Find(arg).GetComponent<SpriteRenderer>();
                 if (sprite != null) Host.Print(arg + " [sprite]: " + sprite.sprite?.name);
+                ShowSounds(Find(arg).transform);
                 return;
         }
         if (arg == null) throw new ArgumentException("unknown command " + words[0]);
@@ -67,6 +70,13 @@ public static class Program
         // starts its scripts in the second).
         Host.Step();
         Host.Step();
+    }
+
+    static void ShowSounds(Transform t)
+    {
+        var source = t.GetComponent<AudioSource>();
+        if (source != null && source.lastPlayed != null) Host.Print(Host.PathOf(t.gameObject) + " [sound]: " + source.lastPlayed.name);
+        foreach (Transform child in t) ShowSounds(child);
     }
 
     static GameObject Find(string name)
