@@ -61,7 +61,7 @@ namespace UnityEngine
             var snap = new Dictionary<FieldInfo, object>();
             foreach (var t in typeof(Host).Assembly.GetTypes())
             {
-                if (t.Namespace != null && t.Namespace.StartsWith("UnityEngine") || t.ContainsGenericParameters) continue;
+                if (t.Namespace == "UnityEngine" || t.ContainsGenericParameters) continue;
                 foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) snap[f] = Copy(f.GetValue(null));
             }
