@@ -52,6 +52,8 @@ public class MoneyTests
         Assert.Equal("12.34K", Utility.TranslateNumberUnit(12345));
         Assert.Equal("1.5M", Utility.TranslateNumberUnit(1500000));
         Assert.Equal("9.99G", Utility.TranslateNumberUnit(9999999999));
+        Assert.Equal("1.23T", Utility.TranslateNumberUnit(1234567890123));
+        Assert.Equal("1.23P", Utility.TranslateNumberUnit(1234567890123456));
         Assert.Equal("1E", Utility.TranslateNumberUnit(1000000000000000000));
     }
 }

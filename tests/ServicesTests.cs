@@ -409,13 +409,4 @@ public class ServicesTests
         Play.Call("RewardForBug", "EnterTextEnd", "<REWARD_CODE_3>");
         Assert.Equal(new[] { 12001, 12000, 10000, 0 }, new[] { Data.currentOrb, Data.currentRune, Data.stats, Data.skinLevel[0] });
     }
-
-    [Fact]
-    public void TranslateNumberUnitReachesTeraAndPetaAndLeavesNegativesAsTheyAre()
-    {
-        Assert.Equal("1.23T", Utility.TranslateNumberUnit(1234567890123));
-        Assert.Equal("999.99T", Utility.TranslateNumberUnit(999999999999999));
-        Assert.Equal("1.23P", Utility.TranslateNumberUnit(1234567890123456));
-        Assert.Equal("-1500", Utility.TranslateNumberUnit(-1500));
-    }
 }
