@@ -29,7 +29,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class Animator : Behaviour
@@ -44,7 +43,6 @@ namespace UnityEngine
         public void SetTrigger(string name) { lastTrigger = name; }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
-        public void Play(string stateName) { lastTrigger = stateName; }
     }
 
     public class ParticleSystem : Component
@@ -52,7 +50,6 @@ namespace UnityEngine
         bool playing;
         public bool isPlaying => playing;
         public void Play() { playing = true; }
-        public void Play(bool withChildren) { playing = true; }
         public void Stop() { playing = false; }
         public void Simulate(float t, bool withChildren, bool restart) { }
     }
@@ -61,7 +58,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, mute;
         public bool isPlaying;
         // The last clip played, for the host to show.
         public AudioClip lastPlayed;
@@ -74,9 +70,6 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float gravityScale = 1f;
-        public bool isKinematic;
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force; }
     }
 
@@ -128,8 +121,6 @@ namespace UnityEngine
             var hit = Host.AllColliders().FirstOrDefault(c => (layerMask & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(origin));
             return new RaycastHit2D { collider = hit, point = origin };
         }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) => Raycast(origin, direction, float.PositiveInfinity, ~0);
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) => Raycast(origin, direction, distance, ~0);
     }
 
     public class Camera : Behaviour

@@ -248,7 +248,6 @@ namespace UnityEngine
         // ---- invoke ----
         internal static void AddInvoke(MonoBehaviour mb, string method, float time, float rate) { invokes.Add((mb, method, Time.time + time, rate)); }
         internal static void CancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.mb == (object)mb && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string method) => invokes.Any(i => i.mb == (object)mb && i.method == method);
 
         // ---- coroutines ----
         internal static void Advance(Coroutine co)
@@ -396,7 +395,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount => Host.FrameCount;
         public static float timeScale
         {
             get { return scale; }
@@ -414,7 +412,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input
@@ -423,7 +420,6 @@ namespace UnityEngine
         internal static readonly HashSet<string> keys = new HashSet<string>();
         public static int touchCount => touchList.Count;
         public static Touch[] touches => touchList.ToArray();
-        public static Touch GetTouch(int i) => touchList[i];
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetKeyDown(string name) => keys.Contains(name);
         internal static void Clear() { touchList.Clear(); keys.Clear(); }

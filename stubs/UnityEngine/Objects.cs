@@ -326,11 +326,6 @@ namespace UnityEngine
             Host.Advance(co);
             return co;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = Host.FindMethod(GetType(), methodName, 0);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
         public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
         public void StopCoroutine(IEnumerator routine)
         {
@@ -344,10 +339,6 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Host.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) => Host.IsInvoking(this, methodName);
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone;
-        public bool allowSceneActivation = true;
     }
 }
 
