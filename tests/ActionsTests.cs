@@ -12,19 +12,6 @@ public class ActionsTests
 {
     static DataManager Data => DataManager.Instance;
 
-    // A save past the first-run panels (tutorial, event orbs, lite promo, review), with these changes.
-    static void Saved(Action<DataManager> change)
-    {
-        Play.SavedGame(d =>
-        {
-            d.firstTutorial = false; d.eventOrbPanel = true; d.ahriLitePanel = true; d.reviewPanel = false;
-            change(d);
-        });
-    }
-
-    // The text a manager shows in one of its own widgets (as `show` prints it).
-    static string Shown(string owner, string field) => Play.Screen(owner + "/" + owner + "/" + field);
-
     // True when the action played the error sound.
     static bool Refused(Action action)
     {
@@ -48,13 +35,13 @@ public class ActionsTests
     [Fact]
     public void SkillsSpendManaLockTheButtonsCoolDownHitAndHeal()
     {
-        Saved(d => d.currentHp = 100);
+        Play.Saved(d => d.currentHp = 100);
         Play.Start();
         GameManager game = Play.Find<GameManager>("GameManager");
 
         Play.Call("GameManager", "UseSkill", 2);
-        Assert.Equal("143/200", Shown("GameManager", "hpText"));
-        Assert.Equal("70/100", Shown("GameManager", "mpText"));
+        Assert.Equal("143/200", Play.Shown("GameManager", "hpText"));
+        Assert.Equal("70/100", Play.Shown("GameManager", "mpText"));
         Assert.All(game.skillButton, b => Assert.False(b.interactable));
         Assert.InRange(float.Parse(Play.Screen("GameManager/SkillCoolText2")), 9.8f, 10f);
 
@@ -83,7 +70,7 @@ public class ActionsTests
     [Fact]
     public void APoroTapOpensItsPanelAndBuffsRunOutOrRush()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         Play.Start();
         PoroManager poros = Play.Find<PoroManager>("PoroManager");
         Spawner spawner = Play.Find<Spawner>("Spawner");
@@ -97,17 +84,17 @@ public class ActionsTests
         Host.Touch(Poro(spawner.normalPoro));
         Assert.True(poros.poroPanel.activeSelf);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal("Get", Shown("PoroManager", "noAdsgetText"));
+        Assert.Equal("Get", Play.Shown("PoroManager", "noAdsgetText"));
         // The free choice of the attack elixir, made short: its bonus comes off when it runs out.
         poros.buffNum = 0;
         poros.buffTimeByDefault = 2;
         Play.Call("PoroManager", "SelectPoroButton");
         Assert.False(poros.poroPanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal("30", Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("30", Play.Shown("ItemInfoManager", "shop_AD"));
         Assert.True(poros.ADImage.activeSelf);
         Host.Run(3);
-        Assert.Equal("20", Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("20", Play.Shown("ItemInfoManager", "shop_AD"));
         Assert.False(poros.buffBG.activeSelf);
 
         // The ad choice of the golden poro: Soraka for the ad's longer time.
@@ -116,7 +103,7 @@ public class ActionsTests
         poros.buffNum = 7;
         Play.Call("PoroManager", "SelectPoroButtonByAds");
         Assert.False(poros.poroPanel.activeSelf);
-        Assert.Equal("30", Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("30", Play.Shown("ItemInfoManager", "shop_AD"));
         Assert.InRange(Data.soraka_buffTime, 599, 600);
 
         // The stone: ten times the speed, every hit kills, no damage taken, then back.
@@ -139,14 +126,14 @@ public class ActionsTests
     [Fact]
     public void ItemPurchasesLevelUpCrossAStarUnlockTheNextRowAndSellPacks()
     {
-        Saved(d => d.currentGold = 3000);
+        Play.Saved(d => d.currentGold = 3000);
         Play.Start();
         ItemInfoManager items = Play.Find<ItemInfoManager>("ItemInfoManager");
         Assert.True(items.itemList_AD[1].unlockImage.activeSelf);
 
         for (int i = 0; i < 9; i++) Play.Call("ItemInfoManager", "Shop_Purchase_AD_Item", 0);
         Assert.Equal("Lv. 9", Play.Screen("ItemInfoManager/ItemInfoManager/itemList_AD[0].itemLevelText"));
-        Assert.Equal("56", Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("56", Play.Shown("ItemInfoManager", "shop_AD"));
         Assert.False(items.itemList_AD[1].unlockImage.activeSelf);
         Assert.False(items.itemList_HP[1].unlockImage.activeSelf);
         Assert.True(items.itemList_AD[2].unlockImage.activeSelf);
@@ -159,13 +146,13 @@ public class ActionsTests
         Host.Step();
         Assert.Equal(19, Data.itemPossess_AD[0]);
         Assert.Equal("Attack Damage\n+4.4", Play.Screen("ItemInfoManager/ItemInfoManager/itemList_AD[0].increasePointText"));
-        Assert.Equal("103.6", Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("103.6", Play.Shown("ItemInfoManager", "shop_AD"));
         Assert.True(Data.currentGold < gold);
 
         Play.Call("ItemInfoManager", "Shop_Purchase_AP_Item", 0);
         Play.Call("ItemInfoManager", "Shop_Purchase_AP_Item", 0);
         Play.Call("ItemInfoManager", "Shop_Purchase_HP_Item", 1);
-        Assert.Equal("40", Shown("ItemInfoManager", "shop_AP"));
+        Assert.Equal("40", Play.Shown("ItemInfoManager", "shop_AP"));
         Assert.Equal("Health: 120", Play.Screen("ItemInfoManager/ItemInfoManager/itemList_HP[1].currentPointText"));
         gold = Data.currentGold;
         Assert.True(Refused(() => items.Shop_Purchase_AP_Item(9)));
@@ -173,8 +160,8 @@ public class ActionsTests
         Assert.Equal(0, Data.itemPossess_AP[9]);
 
         Play.Call("TextManager", "ClickADItemInfo", 0);
-        Assert.Equal("AD Item 1", Shown("TextManager", "itemName"));
-        Assert.Equal("Attack Damage: 83.6", Shown("TextManager", "abilityNumberText"));
+        Assert.Equal("AD Item 1", Play.Shown("TextManager", "itemName"));
+        Assert.Equal("Attack Damage: 83.6", Play.Shown("TextManager", "abilityNumberText"));
         TextManager text = Play.Find<TextManager>("TextManager");
         Assert.Equal(text.starActiveSprites[0], text.starImage[0].sprite);
         Assert.Equal(text.starInactiveSprites[1], text.starImage[1].sprite);
@@ -184,7 +171,7 @@ public class ActionsTests
     [Fact]
     public void StatPointsBuyStatLevels()
     {
-        Saved(d => d.stats = 30);
+        Play.Saved(d => d.stats = 30);
         Play.Start();
         StatsInfoManager stats = Play.Find<StatsInfoManager>("StatsInfoManager");
 
@@ -196,10 +183,10 @@ public class ActionsTests
         Assert.Equal("Lv. 2", Play.Screen("StatsInfoManager/StatsInfoManager/statsList[0].statsLevelText"));
         Assert.Equal("<color=#ffff00ff>+11%</color> All Attack Damage", Play.Screen("StatsInfoManager/StatsInfoManager/statsList[0].currentSumPointText"));
         Assert.Equal("3", Play.Screen("StatsInfoManager/StatsInfoManager/statsList[0].priceText"));
-        Assert.Equal("22.2", Shown("ItemInfoManager", "shop_AD"));
-        Assert.Equal("100/110", Shown("GameManager", "mpText"));
+        Assert.Equal("22.2", Play.Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("100/110", Play.Shown("GameManager", "mpText"));
         Assert.Equal(3, GameManager.getStatsAmount);
-        Assert.Equal("24", Shown("StatsInfoManager", "topPossessStatsText"));
+        Assert.Equal("24", Play.Shown("StatsInfoManager", "topPossessStatsText"));
 
         Data.stats = 7;
         Assert.True(Refused(() => stats.UpgradeStats(6)));
@@ -211,16 +198,16 @@ public class ActionsTests
     [Fact]
     public void RubiesBuyNewMasteriesAndUpgradeThem()
     {
-        Saved(d => d.currentRuby = 12);
+        Play.Saved(d => d.currentRuby = 12);
         Play.Start();
         MasteryInfoManager mastery = Play.Find<MasteryInfoManager>("MasteryInfoManager");
-        Assert.Equal("3", Shown("MasteryInfoManager", "newMasteryPriceText"));
+        Assert.Equal("3", Play.Shown("MasteryInfoManager", "newMasteryPriceText"));
 
         Play.Call("MasteryInfoManager", "BuyNewMastery", 0);
         int owned = Array.IndexOf(Data.masteryUnlock_AD, true);
         Assert.True(mastery.masteryList_AD[owned].masteryGB.activeSelf);
-        Assert.Equal("5%", Shown("MasteryInfoManager", "mastery_AD"));
-        Assert.Equal("6", Shown("MasteryInfoManager", "newMasteryPriceText"));
+        Assert.Equal("5%", Play.Shown("MasteryInfoManager", "mastery_AD"));
+        Assert.Equal("6", Play.Shown("MasteryInfoManager", "newMasteryPriceText"));
         Play.Call("MasteryInfoManager", "BuyNewMastery", 1);
         Assert.Equal(1, Data.masteryUnlockCount_AP);
         Assert.Equal(3, Data.currentRuby);
@@ -228,8 +215,8 @@ public class ActionsTests
         Play.Call("MasteryInfoManager", "Upgrade_AD_Mastery", owned);
         Assert.Equal(1, Data.masteryLevel_AD[owned]);
         Assert.Equal("Lv. 2", Play.Screen("MasteryInfoManager/MasteryInfoManager/masteryList_AD[" + owned + "].masteryLevelText"));
-        Assert.Equal("8%", Shown("MasteryInfoManager", "mastery_AD"));
-        Assert.Equal("0", Shown("GameManager", "runeText"));
+        Assert.Equal("8%", Play.Shown("MasteryInfoManager", "mastery_AD"));
+        Assert.Equal("0", Play.Shown("GameManager", "runeText"));
 
         Assert.True(Refused(() => mastery.Upgrade_AD_Mastery(owned)));
         Assert.True(Refused(() => mastery.BuyNewMastery(2)));
@@ -240,7 +227,7 @@ public class ActionsTests
     [Fact]
     public void OrbsBuyAndUpgradeSkinsAndAnOwnedSkinIsWorn()
     {
-        Saved(d => d.currentOrb = 200);
+        Play.Saved(d => d.currentOrb = 200);
         Play.Start();
         SkinInfoManager skins = Play.Find<SkinInfoManager>("SkinInfoManager");
         GameManager game = Play.Find<GameManager>("GameManager");
@@ -250,8 +237,8 @@ public class ActionsTests
         Play.Call("SkinInfoManager", "PurchaseOrUpgrade_Skin", 2);
         Play.Call("SkinInfoManager", "PurchaseOrUpgrade_Skin", 5);
         Assert.Equal("Lv. 2", Play.Screen("SkinInfoManager/SkinInfoManager/skinList[2].skinLevelText"));
-        Assert.Equal("42", Shown("GameManager", "orbText"));
-        Assert.Equal("14%", Shown("MasteryInfoManager", "mastery_AP"));
+        Assert.Equal("42", Play.Shown("GameManager", "orbText"));
+        Assert.Equal("14%", Play.Shown("MasteryInfoManager", "mastery_AP"));
         Assert.True(skins.skinList[2].skinWearButton.interactable);
         Assert.True(Refused(() => skins.PurchaseOrUpgrade_Skin(29)));
         Assert.Equal(42, Data.currentOrb);
@@ -268,12 +255,12 @@ public class ActionsTests
     [Fact]
     public void ARuneDrawSpendsARuneAndLevelsARandomRune()
     {
-        Saved(d => d.currentRune = 2);
+        Play.Saved(d => d.currentRune = 2);
         Play.Start();
         RuneManager runes = Play.Find<RuneManager>("RuneManager");
 
         Play.Call("RuneManager", "ClickGetRuneButton");
-        Assert.Equal("1", Shown("RuneManager", "runeText"));
+        Assert.Equal("1", Play.Shown("RuneManager", "runeText"));
         int drawn = Array.IndexOf(Data.runeLevel, 1);
         Assert.Equal(1, Data.runeLevel.Sum());
         Assert.Equal("1", Play.Screen("RuneManager/RuneManager/runeList[" + drawn + "].runeLevelText"));
@@ -282,25 +269,25 @@ public class ActionsTests
         Play.Call("RuneManager", "ClickGetRuneButton");
         Assert.True(Refused(() => runes.ClickGetRuneButton()));
         Assert.Equal(2, Data.runeLevel.Sum());
-        Assert.Equal("0", Shown("RuneManager", "runeText"));
+        Assert.Equal("0", Play.Shown("RuneManager", "runeText"));
     }
 
     // ---- job 12 ----
     [Fact]
     public void TheLanternFillsOfflineAndEachSecondAndIsCollectedAndUpgraded()
     {
-        Saved(d => { d.currentStage = 10; d.furthestStage = 10; d.currentGold = 50; d.currentOrb = 30; });
+        Play.Saved(d => { d.currentStage = 10; d.furthestStage = 10; d.currentGold = 50; d.currentOrb = 30; });
         LeftSecondsAgo(100);
         Play.Start();
         LanternInfoManager lantern = Play.Find<LanternInfoManager>("LanternInfoManager");
 
         // Three souls (stage 10) at 2 gold each a second, for the 100 s away.
-        Assert.Equal("3", Shown("LanternInfoManager", "soulAmountText"));
+        Assert.Equal("3", Play.Shown("LanternInfoManager", "soulAmountText"));
         Assert.InRange((double)Data.currentLanternProducedAmount, 600, 620);
         Money stored = Data.currentLanternProducedAmount;
         Play.Call("LanternInfoManager", "CollectLanternMoney");
         Assert.Equal(new Money(50) + stored, Data.currentGold);
-        Assert.Equal("0", Shown("LanternInfoManager", "collectGoldText"));
+        Assert.Equal("0", Play.Shown("LanternInfoManager", "collectGoldText"));
 
         Host.Run(3);
         Assert.InRange((double)Data.currentLanternProducedAmount, 18, 24);
@@ -312,7 +299,7 @@ public class ActionsTests
         Play.Call("LanternInfoManager", "PurchaseLantern", 3);
         Play.Call("LanternInfoManager", "PurchaseLantern", 4);
         Assert.Equal(new[] { 1, 0, 1, 1, 1 }, Data.lanternLevel.Take(5));
-        Assert.Equal("3/s\n+10%\n\n7.50 A", Shown("LanternInfoManager", "lantern_rightText"));
+        Assert.Equal("3/s\n+10%\n\n7.50 A", Play.Shown("LanternInfoManager", "lantern_rightText"));
         Assert.Equal(10, Data.currentOrb);
         Money gold = Data.currentGold;
         Assert.True(Refused(() => lantern.PurchaseLantern(2)));
@@ -323,7 +310,7 @@ public class ActionsTests
     [Fact]
     public void MapsAreEnteredOnceAndTheirBossesClearThem()
     {
-        Saved(d => { d.currentStage = 25; d.furthestStage = 25; });
+        Play.Saved(d => { d.currentStage = 25; d.furthestStage = 25; });
         Play.Start();
         MapInfoManager maps = Play.Find<MapInfoManager>("MapInfoManager");
         Spawner spawner = Play.Find<Spawner>("Spawner");
@@ -361,13 +348,13 @@ public class ActionsTests
     [Fact]
     public void RebornPaysRubiesByOrbOrByResettingTheRun()
     {
-        Saved(d => { d.currentStage = 95; d.furthestStage = 95; d.tempRubyByChampion = 5; d.currentOrb = 250; d.currentGold = 5000; d.itemPossess_AD[0] = 30; });
+        Play.Saved(d => { d.currentStage = 95; d.furthestStage = 95; d.tempRubyByChampion = 5; d.currentOrb = 250; d.currentGold = 5000; d.itemPossess_AD[0] = 30; });
         Play.Start();
         RebornManager reborn = Play.Find<RebornManager>("RebornManager");
 
         Play.Call("RebornManager", "OpenRebornPanel");
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal("5\n8\n<color=#F0B400FF>+0%</color>\n13", Shown("RebornManager", "rightText"));
+        Assert.Equal("5\n8\n<color=#F0B400FF>+0%</color>\n13", Play.Shown("RebornManager", "rightText"));
         Play.Call("RebornManager", "ExitRebornPanel");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(reborn.rebornPanel.activeSelf);
@@ -385,9 +372,9 @@ public class ActionsTests
         Assert.Equal(0, Data.itemPossess_AD[0]);
         Assert.Equal(2, Data.sumOfReborn);
         Assert.False(RebornManager.isReborn);
-        Assert.Equal("0", Shown("GameManager", "goldText"));
-        Assert.Equal("20", Shown("ItemInfoManager", "shop_AD"));
-        Assert.Equal("200/200", Shown("GameManager", "hpText"));
+        Assert.Equal("0", Play.Shown("GameManager", "goldText"));
+        Assert.Equal("20", Play.Shown("ItemInfoManager", "shop_AD"));
+        Assert.Equal("200/200", Play.Shown("GameManager", "hpText"));
         Assert.True(Play.Find<RebornManager>("RebornManager").rebornParticle.isPlaying);
     }
 
@@ -395,7 +382,7 @@ public class ActionsTests
     [Fact]
     public void MenusTogglePanelsShowStatisticsPauseAndExitSaving()
     {
-        Saved(d => { d.currentStage = 3; d.furthestStage = 12; d.sumOfPlayTime = 3725; });
+        Play.Saved(d => { d.currentStage = 3; d.furthestStage = 12; d.sumOfPlayTime = 3725; });
         Play.Start();
         ShopManager shop = Play.Find<ShopManager>("ShopManager");
         TutorialManager tutorial = Play.Find<TutorialManager>("TutorialManager");
@@ -411,7 +398,7 @@ public class ActionsTests
         Assert.False(shop.upShadow.activeSelf);
 
         Play.Call("StaticsManager", "SetStaticsText");
-        string[] statistics = Shown("StaticsManager", "statics_rightText").Split('\n');
+        string[] statistics = Play.Shown("StaticsManager", "statics_rightText").Split('\n');
         Assert.Equal("12", statistics[5]);
         Assert.Equal("01:02", statistics[15]);
 
@@ -423,7 +410,7 @@ public class ActionsTests
         Assert.True(tutorial.statsButton.interactable);
 
         Play.Call("MenuController", "ClickMusicOnOFF");
-        Assert.Equal("BGM OFF", Shown("MenuController", "musicText"));
+        Assert.Equal("BGM OFF", Play.Shown("MenuController", "musicText"));
         Assert.Equal(0f, SoundManager.Instance.BGMSource.volume);
         Play.Call("MenuController", "StopTimeScale");
         Assert.Equal(0f, Time.timeScale);
@@ -447,7 +434,7 @@ public class ActionsTests
     [Fact]
     public void ItemPricesGrowFivePercentALevelAndStarTiersRevalueWhatIsOwned()
     {
-        Saved(d => { d.currentGold = 100000; d.itemPossess_AD[0] = 9; d.itemPossess_AD[1] = 24; d.itemPossess_HP[0] = 10; });
+        Play.Saved(d => { d.currentGold = 100000; d.itemPossess_AD[0] = 9; d.itemPossess_AD[1] = 24; d.itemPossess_HP[0] = 10; });
         Play.Start();
         ItemInfoManager items = Play.Find<ItemInfoManager>("ItemInfoManager");
         int[] tiers = { 9, 10, 24, 25, 49, 50, 99, 100, 199, 200, 399, 400, 799, 800, 1199, 1200 };
@@ -468,7 +455,7 @@ public class ActionsTests
     [Fact]
     public void StatPricesGrowByLevelTheBonusStatFourfoldAndStopAtMax()
     {
-        Saved(d => { d.stats = 1000; d.statsLevel[1] = 3; d.statsLevel[6] = 2; d.statsLevel[5] = 20; });
+        Play.Saved(d => { d.stats = 1000; d.statsLevel[1] = 3; d.statsLevel[6] = 2; d.statsLevel[5] = 20; });
         Play.Start();
         StatsInfoManager stats = Play.Find<StatsInfoManager>("StatsInfoManager");
         string Price(int stat) => Play.Screen("StatsInfoManager/StatsInfoManager/statsList[" + stat + "].priceText");
@@ -492,7 +479,7 @@ public class ActionsTests
     [Fact]
     public void MasteryPricesGrowWithEachPurchaseAndTheOfferedBranchesRotate()
     {
-        Saved(d => d.currentRuby = 1000);
+        Play.Saved(d => d.currentRuby = 1000);
         Play.Start();
         MasteryInfoManager mastery = Play.Find<MasteryInfoManager>("MasteryInfoManager");
         string Offered() => (mastery.newMastery_AD.activeSelf ? "AD" : "") + (mastery.newMastery_AP.activeSelf ? "AP" : "") + (mastery.newMastery_HP.activeSelf ? "HP" : "");
@@ -501,7 +488,7 @@ public class ActionsTests
         var offers = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 5; i++)
         {
-            prices.Add(Shown("MasteryInfoManager", "newMasteryPriceText"));
+            prices.Add(Play.Shown("MasteryInfoManager", "newMasteryPriceText"));
             offers.Add(Offered());
             Play.Call("MasteryInfoManager", "BuyNewMastery", 2);
         }
@@ -525,7 +512,7 @@ public class ActionsTests
     [Fact]
     public void SkinPricesGrowAFifthOfTheBasePriceALevelUpToMax()
     {
-        Saved(d => d.currentOrb = 1000);
+        Play.Saved(d => d.currentOrb = 1000);
         Play.Start();
         SkinInfoManager skins = Play.Find<SkinInfoManager>("SkinInfoManager");
 
@@ -545,10 +532,10 @@ public class ActionsTests
     [Fact]
     public void EachFullRuneSetRaisesEveryRuneByATenthAsOnLoad()
     {
-        Saved(d => { d.currentRune = 40; for (int i = 0; i < 8; i++) d.runeLevel[i] = 1; });
+        Play.Saved(d => { d.currentRune = 40; for (int i = 0; i < 8; i++) d.runeLevel[i] = 1; });
         Play.Start();
         while (Data.runeLevel.Min() == 0) Play.Call("RuneManager", "ClickGetRuneButton");
-        Assert.Equal("+10%", Shown("RuneManager", "runeBonusNumberText"));
+        Assert.Equal("+10%", Play.Shown("RuneManager", "runeBonusNumberText"));
         float ad = GameManager.multipleAD, hp = GameManager.multipleHP, gold = GameManager.achieveGoldIncrease;
         // Rune 2 (attack) at level L gives 0.05 * L * 1.1, on top of runes 1 and 3.
         float expected = 0.05f * (Data.runeLevel[1] + Data.runeLevel[2] + Data.runeLevel[3]) * 1.1f;
@@ -556,7 +543,7 @@ public class ActionsTests
 
         Play.Call("GameManager", "ExitGame");
         Play.Start();
-        Assert.Equal("+10%", Shown("RuneManager", "runeBonusNumberText"));
+        Assert.Equal("+10%", Play.Shown("RuneManager", "runeBonusNumberText"));
         Assert.Equal(ad, GameManager.multipleAD, 4);
         Assert.Equal(hp, GameManager.multipleHP, 4);
         Assert.Equal(gold, GameManager.achieveGoldIncrease, 4);
@@ -565,19 +552,19 @@ public class ActionsTests
     [Fact]
     public void TheLanternStopsAtItsCapacityAndAddsTheTimeAwayOnResume()
     {
-        Saved(d => { d.currentStage = 10; d.furthestStage = 10; d.currentOrb = 10; });
+        Play.Saved(d => { d.currentStage = 10; d.furthestStage = 10; d.currentOrb = 10; });
         LeftSecondsAgo(100000);
         Play.Start();
 
-        Assert.Equal("1.00 A", Shown("LanternInfoManager", "collectGoldText"));
+        Assert.Equal("1.00 A", Play.Shown("LanternInfoManager", "collectGoldText"));
         Host.Run(2);
-        Assert.Equal("1.00 A", Shown("LanternInfoManager", "collectGoldText"));
+        Assert.Equal("1.00 A", Play.Shown("LanternInfoManager", "collectGoldText"));
         Play.Call("LanternLight", "TextTrigger");
         Assert.Equal("", Play.Screen("LanternLight/LanternLight/lightText"));
         // Orb capacity: half as much again.
         Play.Call("LanternInfoManager", "PurchaseLantern", 4);
         Host.Run(1);
-        Assert.Equal("1.01 A", Shown("LanternInfoManager", "collectGoldText"));
+        Assert.Equal("1.01 A", Play.Shown("LanternInfoManager", "collectGoldText"));
 
         Play.Call("LanternInfoManager", "CollectLanternMoney");
         Host.Pause(true);
@@ -589,7 +576,7 @@ public class ActionsTests
     [Fact]
     public void RebornRubiesGrowWithTheStageAndRebornOpensAfterStage30PlusSkips()
     {
-        Saved(d => { d.currentStage = 30; d.furthestStage = 30; d.tempRubyByChampion = 3; });
+        Play.Saved(d => { d.currentStage = 30; d.furthestStage = 30; d.tempRubyByChampion = 3; });
         Play.Start();
         RebornManager reborn = Play.Find<RebornManager>("RebornManager");
         string Rubies(int stage)
@@ -597,7 +584,7 @@ public class ActionsTests
             Data.currentStage = stage;
             reborn.OpenRebornPanel();
             reborn.ExitRebornPanel();
-            return Shown("RebornManager", "rightText").Split('\n')[1];
+            return Play.Shown("RebornManager", "rightText").Split('\n')[1];
         }
 
         Assert.Equal(new[] { "0", "2", "2", "4", "8", "16", "28" }, new[] { 30, 31, 59, 60, 95, 125, 155 }.Select(Rubies));
@@ -608,14 +595,14 @@ public class ActionsTests
 
         // An item at star 8 skips 15 stages, so reborn opens after stage 45; rune 5 at level 5
         // adds a quarter to the rubies, rounded: (3 + 2) * 1.25 = 6.25.
-        Saved(d => { d.currentStage = 45; d.furthestStage = 45; d.tempRubyByChampion = 3; d.itemPossess_AD[0] = 1200; d.runeLevel[4] = 5; });
+        Play.Saved(d => { d.currentStage = 45; d.furthestStage = 45; d.tempRubyByChampion = 3; d.itemPossess_AD[0] = 1200; d.runeLevel[4] = 5; });
         Play.Start();
         reborn = Play.Find<RebornManager>("RebornManager");
-        Assert.Equal("Reborn (Unlocked after Stage 45)", Shown("RebornManager", "rebornNormalTitleText"));
+        Assert.Equal("Reborn (Unlocked after Stage 45)", Play.Shown("RebornManager", "rebornNormalTitleText"));
         Assert.True(Refused(() => reborn.SelectReborn()));
         Data.currentStage = 46;
         reborn.OpenRebornPanel();
-        Assert.Equal("6", Shown("RebornManager", "rightText").Split('\n')[3]);
+        Assert.Equal("6", Play.Shown("RebornManager", "rightText").Split('\n')[3]);
         Play.Call("RebornManager", "SelectReborn");
         Assert.Equal(6, Data.currentRuby);
         // Rebirth starts past the skipped stages, with the gold they would have given.
@@ -626,7 +613,7 @@ public class ActionsTests
     [Fact]
     public void NoMapIsEnteredWhileDeadOrRushing()
     {
-        Saved(d => { d.currentStage = 40; d.furthestStage = 40; });
+        Play.Saved(d => { d.currentStage = 40; d.furthestStage = 40; });
         Play.Start();
         MapInfoManager maps = Play.Find<MapInfoManager>("MapInfoManager");
 
@@ -646,7 +633,7 @@ public class ActionsTests
     public void AChampionsRubyDoublesByTheDoubleRubyMastery()
     {
         // Level 20 of the double-ruby mastery: a rate of 1, every ruby drop doubles.
-        Saved(d => { d.currentStage = 3; d.masteryUnlock_HP[5] = true; d.masteryUnlockCount_HP = 1; d.masteryLevel_HP[5] = 19; });
+        Play.Saved(d => { d.currentStage = 3; d.masteryUnlock_HP[5] = true; d.masteryUnlockCount_HP = 1; d.masteryLevel_HP[5] = 19; });
         Play.Start();
         Assert.Equal(0f, GameManager.doubleRuneDropRate);
 
@@ -660,7 +647,7 @@ public class ActionsTests
     [Fact]
     public void AfterARebornChampionsGiveTheStatsTheBonusStatSays()
     {
-        Saved(d => { d.currentStage = 31; d.furthestStage = 31; d.statsLevel[6] = 2; });
+        Play.Saved(d => { d.currentStage = 31; d.furthestStage = 31; d.statsLevel[6] = 2; });
         Play.Start();
         Assert.Equal(4, GameManager.getStatsAmount);
 
@@ -671,6 +658,6 @@ public class ActionsTests
         GameObject.FindGameObjectsWithTag("EnemyParent").Select(e => e.GetComponent<MinionController>()).Single(m => m.champion)
             .TakeDamage(new Money(1, 10), true, false);
         Assert.Equal(4, Data.stats);
-        Assert.Equal("4", Shown("StatsInfoManager", "topPossessStatsText"));
+        Assert.Equal("4", Play.Shown("StatsInfoManager", "topPossessStatsText"));
     }
 }

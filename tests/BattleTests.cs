@@ -19,12 +19,12 @@ public class BattleTests
         Play.Call("TextManager", "EndTutorial");
         Assert.False(Play.Find<TextManager>("TextManager").tutorialPanel.activeSelf);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal("0", Play.Screen("GameManager/GameManager/goldText"));
-        Assert.Equal("0", Play.Screen("GameManager/GameManager/orbText"));
-        Assert.Equal("1", Play.Screen("GameManager/GameManager/stageLevel"));
-        Assert.Equal("1", Play.Screen("GameManager/GameManager/nexusLevel"));
-        Assert.Equal("200/200", Play.Screen("GameManager/GameManager/hpText"));
-        Assert.Equal("100/100", Play.Screen("GameManager/GameManager/mpText"));
+        Assert.Equal("0", Play.Shown("GameManager", "goldText"));
+        Assert.Equal("0", Play.Shown("GameManager", "orbText"));
+        Assert.Equal("1", Play.Shown("GameManager", "stageLevel"));
+        Assert.Equal("1", Play.Shown("GameManager", "nexusLevel"));
+        Assert.Equal("200/200", Play.Shown("GameManager", "hpText"));
+        Assert.Equal("100/100", Play.Shown("GameManager", "mpText"));
     }
 
     [Fact]
@@ -37,17 +37,17 @@ public class BattleTests
         Host.Run(1.5f);
         Assert.True(Data.currentGold > new Money(0));
         Assert.True(Data.currentHp < new Money(200));
-        Assert.Equal(Data.currentGold.ToString(), Play.Screen("GameManager/GameManager/goldText"));
+        Assert.Equal(Data.currentGold.ToString(), Play.Shown("GameManager", "goldText"));
     }
 
     [Fact]
     public void TheTrailEndsTheBossDiesAndTheNextStageBegins()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; d.currentStage = 2; d.furthestStage = 2; });
+        Play.Saved(d => { d.currentStage = 2; d.furthestStage = 2; });
         Play.Start();
 
         Assert.True(Play.Until(() => Data.currentStage == 3, 60));
-        Assert.Equal("3", Play.Screen("GameManager/GameManager/stageLevel"));
+        Assert.Equal("3", Play.Shown("GameManager", "stageLevel"));
         Assert.Equal(3, Data.furthestStage);
         // Every third stage warns of its boss near the end of the trail.
         GameObject warning = Play.Find<GameManager>("GameManager").warningImage;
@@ -58,21 +58,21 @@ public class BattleTests
     [Fact]
     public void DeathRestartsAtTheFirstStageOfTheGroupWithFullHpAndMp()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; d.currentStage = 29; d.furthestStage = 29; d.currentHp = 1; d.currentMp = 10; });
+        Play.Saved(d => { d.currentStage = 29; d.furthestStage = 29; d.currentHp = 1; d.currentMp = 10; });
         Play.Start();
 
         Assert.True(Play.Until(() => GameManager.ahriDie, 20));
         Assert.Equal(new Money(0), Data.currentHp);
         Assert.True(Play.Until(() => !GameManager.ahriDie, 5));
         Assert.Equal(28, Data.currentStage);
-        Assert.Equal("200/200", Play.Screen("GameManager/GameManager/hpText"));
+        Assert.Equal("200/200", Play.Shown("GameManager", "hpText"));
         Assert.Equal(100, Data.currentMp);
     }
 
     [Fact]
     public void TheBackgroundChangerSetsTheBandOfTheNewStage()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; d.currentStage = 9; d.furthestStage = 9; });
+        Play.Saved(d => { d.currentStage = 9; d.furthestStage = 9; });
         Play.Start();
         GameManager game = Play.Find<GameManager>("GameManager");
         Assert.Equal(game.bgSpriteSet[0].bgSprites, game.bgSpriteRenderer.sprite);
@@ -89,22 +89,22 @@ public class BattleTests
     [Fact]
     public void StageTextWrapsAt300AndTheNexusLevelCounts()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; d.reviewPanel = false; d.currentStage = 300; d.furthestStage = 300; });
+        Play.Saved(d => { d.currentStage = 300; d.furthestStage = 300; });
         Play.Start();
-        Assert.Equal("300", Play.Screen("GameManager/GameManager/stageLevel"));
-        Assert.Equal("1", Play.Screen("GameManager/GameManager/nexusLevel"));
+        Assert.Equal("300", Play.Shown("GameManager", "stageLevel"));
+        Assert.Equal("1", Play.Shown("GameManager", "nexusLevel"));
 
         Play.Call("GameManager", "StartNextStage");
 
-        Assert.Equal("1", Play.Screen("GameManager/GameManager/stageLevel"));
-        Assert.Equal("2", Play.Screen("GameManager/GameManager/nexusLevel"));
+        Assert.Equal("1", Play.Shown("GameManager", "stageLevel"));
+        Assert.Equal("2", Play.Shown("GameManager", "nexusLevel"));
         Assert.Equal(301, Data.furthestStage);
     }
 
     [Fact]
     public void HeroDamageKeepsAFifthThroughAnyDefenceAndManaStopsAtMax()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; });
+        Play.Saved(d => { });
         Play.Start();
         GameManager game = Play.Find<GameManager>("GameManager");
 
@@ -123,7 +123,7 @@ public class BattleTests
     [Fact]
     public void TheBossIsChosenByStage()
     {
-        Play.SavedGame(d => { d.firstTutorial = false; d.eventOrbPanel = true; d.furthestStage = 600; });
+        Play.Saved(d => { d.furthestStage = 600; });
         Play.Start();
         Spawner spawner = Play.Find<Spawner>("Spawner");
 

@@ -28,6 +28,16 @@ public static class Play
         save.SaveData();
     }
 
+    // A save past the first-run panels (tutorial, event orbs, lite promo, review), with these changes.
+    public static void Saved(Action<DataManager> change)
+    {
+        SavedGame(d =>
+        {
+            d.firstTutorial = false; d.eventOrbPanel = true; d.ahriLitePanel = true; d.reviewPanel = false;
+            change(d);
+        });
+    }
+
     // Scene 0, the title's animation event, scene 1; the first tutorial closed unless asked not to.
     public static void Start(bool endTutorial = true)
     {
@@ -54,6 +64,9 @@ public static class Play
 
     // The text shown at that path (as `show` prints it), or null when it is not on screen.
     public static string Screen(string path) => Host.Texts().Where(t => t.path == path).Select(t => t.text).FirstOrDefault();
+
+    // The text a script shows in one of its own widgets (a blank named "<object>/<field>").
+    public static string Shown(string owner, string field) => Screen(owner + "/" + owner + "/" + field);
 
     // Runs frames until the condition holds, for at most that many seconds; true if it held.
     public static bool Until(Func<bool> condition, float seconds)

@@ -12,18 +12,6 @@ public class ServicesTests
 {
     static DataManager Data => DataManager.Instance;
 
-    // A save past the first-run panels (tutorial, event orbs, lite promo, review), with these changes.
-    static void Saved(Action<DataManager> change)
-    {
-        Play.SavedGame(d =>
-        {
-            d.firstTutorial = false; d.eventOrbPanel = true; d.ahriLitePanel = true; d.reviewPanel = false;
-            change(d);
-        });
-    }
-
-    static string Shown(string owner, string field) => Play.Screen(owner + "/" + owner + "/" + field);
-
     // What the stand-ins print (ads shown, URLs opened, scores posted) while the action runs.
     static string Printed(Action action)
     {
@@ -39,7 +27,7 @@ public class ServicesTests
     [Fact]
     public void PauseSavesAfterTenSecondsAndTheNextStartShowsThatProgressButNotWhatCameAfter()
     {
-        Saved(d => { d.currentGold = 500; d.currentStage = 4; d.furthestStage = 4; });
+        Play.Saved(d => { d.currentGold = 500; d.currentStage = 4; d.furthestStage = 4; });
         Play.Start();
 
         Play.Call("ItemInfoManager", "Shop_Purchase_AD_Item", 0);
@@ -54,17 +42,17 @@ public class ServicesTests
         Application.Quit();
 
         Play.Start();
-        Assert.Equal(gold, Shown("GameManager", "goldText"));
-        Assert.Equal("4", Shown("GameManager", "stageLevel"));
+        Assert.Equal(gold, Play.Shown("GameManager", "goldText"));
+        Assert.Equal("4", Play.Shown("GameManager", "stageLevel"));
         Assert.Equal(1, Data.itemPossess_AD[0]);
-        Assert.Equal("0", Shown("GameManager", "orbText"));
+        Assert.Equal("0", Play.Shown("GameManager", "orbText"));
     }
 
     // ---- job 17 ----
     [Fact]
     public void AdsTakeTurnsAndGiveTheGoldBuffTheSpeedUpTheRewardTrackAndThePoroBuffThenTheBanner()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         string printed = Printed(() =>
         {
             Play.Start();
@@ -84,8 +72,8 @@ public class ServicesTests
 
             Play.Call("RewardManager", "WatchRewardAds");
             Assert.Equal(10, Data.currentOrb);
-            Assert.Equal("1/10", Shown("RewardManager", "processRewardText"));
-            Assert.Equal("10 Orbs", Shown("RewardManager", "successToRewardText"));
+            Assert.Equal("1/10", Play.Shown("RewardManager", "processRewardText"));
+            Assert.Equal("10 Orbs", Play.Shown("RewardManager", "successToRewardText"));
 
             Play.Call("PoroManager", "ActivePoroPanel");
             Play.Find<PoroManager>("PoroManager").buffNum = 9;
@@ -108,7 +96,7 @@ public class ServicesTests
     [Fact]
     public void TheFurthestStageIsPostedAndACloudSaveComesBackOnTheNextStart()
     {
-        Saved(d => { d.currentStage = 7; d.furthestStage = 12; d.currentGold = 700; });
+        Play.Saved(d => { d.currentStage = 7; d.furthestStage = 12; d.currentGold = 700; });
         string printed = Printed(() =>
         {
             Play.Start();
@@ -130,8 +118,8 @@ public class ServicesTests
         Assert.True(Host.QuitRequested);
 
         Play.Start();
-        Assert.Equal(gold, Shown("GameManager", "goldText"));
-        Assert.Equal("7", Shown("GameManager", "stageLevel"));
+        Assert.Equal(gold, Play.Shown("GameManager", "goldText"));
+        Assert.Equal("7", Play.Shown("GameManager", "stageLevel"));
         Assert.Equal(0, Data.itemPossess_AD[0]);
     }
 
@@ -139,7 +127,7 @@ public class ServicesTests
     [Fact]
     public void TheEventOrbsTheCreditsTheLitePromoAndTheReviewPromptEachOpenAndAnswer()
     {
-        Saved(d =>
+        Play.Saved(d =>
         {
             d.currentStage = 18; d.furthestStage = 18; d.eventOrbPanel = false; d.ahriLitePanel = false;
             d.reviewPanel = true; d.itemPossess_HP[1] = 40; d.currentHp = new Money(1, 2);
@@ -153,14 +141,14 @@ public class ServicesTests
             Assert.True(Time.time > 10);
             Assert.Equal(0f, Time.timeScale);
             Play.Call("GameManager", "AcceptEventOrb");
-            Assert.Equal("125", Shown("GameManager", "orbText"));
+            Assert.Equal("125", Play.Shown("GameManager", "orbText"));
             Assert.Equal(1f, Time.timeScale);
 
             Play.Call("RewardManager", "LinkToCredit");
             Assert.Equal(0f, Time.timeScale);
             Play.Call("CreditManager", "ClickInhouseButton", 0);
             Play.Call("CreditManager", "ClickInhouseButton", 0);
-            Assert.Equal("175", Shown("GameManager", "orbText"));
+            Assert.Equal("175", Play.Shown("GameManager", "orbText"));
             Play.Call("RewardManager", "ExitLinkToCredit");
             Assert.Equal(1f, Time.timeScale);
 
@@ -168,7 +156,7 @@ public class ServicesTests
             Assert.True(Play.Until(() => game.ahriLitePanel.activeSelf, 3.2f));
             Assert.Equal(0f, Time.timeScale);
             Play.Call("GameManager", "AcceptAhriLite");
-            Assert.Equal("225", Shown("GameManager", "orbText"));
+            Assert.Equal("225", Play.Shown("GameManager", "orbText"));
             Play.Call("GameManager", "ExitAhriLitePanel");
             Assert.Equal(1f, Time.timeScale);
 
@@ -188,7 +176,7 @@ public class ServicesTests
     [Fact]
     public void TheCodeEntryStaysShutAndTheFirstCodeResetsRewardsSavesAndQuits()
     {
-        Saved(d => { d.currentGold = 10; d.currentOrb = 100; d.stats = 5; d.skinLevel[3] = 2; d.masteryLevel_AD[0] = 4; d.masteryUnlock_HP[8] = true; });
+        Play.Saved(d => { d.currentGold = 10; d.currentOrb = 100; d.stats = 5; d.skinLevel[3] = 2; d.masteryLevel_AD[0] = 4; d.masteryUnlock_HP[8] = true; });
         Play.Start();
         RewardForBug code = Play.Find<RewardForBug>("RewardForBug");
 
@@ -199,7 +187,7 @@ public class ServicesTests
         Assert.True(Play.Until(() => Host.QuitRequested, 3.2f));
 
         Play.Start();
-        Assert.Equal("1.00 G", Shown("GameManager", "goldText"));
+        Assert.Equal("1.00 G", Play.Shown("GameManager", "goldText"));
         Assert.Equal(10100, Data.currentOrb);
         Assert.Equal(20000, Data.currentRune);
         Assert.Equal(18005, Data.stats);
@@ -214,19 +202,19 @@ public class ServicesTests
     [Fact]
     public void GoldKeptAsLetterTextIsShownComparedAndSpentAcrossUnits()
     {
-        Saved(d => d.currentGold = "1 A");
+        Play.Saved(d => d.currentGold = "1 A");
         Play.Start();
 
-        Assert.Equal("1.00 A", Shown("GameManager", "goldText"));
+        Assert.Equal("1.00 A", Play.Shown("GameManager", "goldText"));
         Play.Call("ItemInfoManager", "Shop_Purchase_AD_Item", 0);
-        Assert.Equal("980", Shown("GameManager", "goldText"));
+        Assert.Equal("980", Play.Shown("GameManager", "goldText"));
     }
 
     // ---- the rules ----
     [Fact]
     public void TheAutoSaveTimerSavesNothingWhileAutoSaveIsOff()
     {
-        Saved(d => d.currentOrb = 1);
+        Play.Saved(d => d.currentOrb = 1);
         Play.Start();
 
         Play.Call("MenuController", "ChangeAutoSaveToggle");
@@ -255,7 +243,7 @@ public class ServicesTests
     [Fact]
     public void EveryAdFallbackChainEndsInAReward()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         Play.Start();
         Play.Call("MenuController", "StopTimeScale");
         string[] Watch3(bool adColony, bool unity, bool appLovin)
@@ -278,7 +266,7 @@ public class ServicesTests
     [Fact]
     public void TheRewardTrackGivesItsTenStepsInTurnThenStartsOver()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         Play.Start();
         Play.Call("MenuController", "StopTimeScale");
         string Step()
@@ -296,13 +284,13 @@ public class ServicesTests
             "orb+30 rune+0 buff+0 gold+0", "orb+0 rune+0 buff+0 gold+2.00 A", "orb+0 rune+5 buff+0 gold+0",
             "orb+50 rune+0 buff+0 gold+0", "orb+10 rune+0 buff+0 gold+0",
         }, Enumerable.Range(0, 11).Select(i => Step()));
-        Assert.Equal("1/10", Shown("RewardManager", "processRewardText"));
+        Assert.Equal("1/10", Play.Shown("RewardManager", "processRewardText"));
     }
 
     [Fact]
     public void TheGoldBuffAndTheSpeedUpEndWhenTheirTimeRunsOut()
     {
-        Saved(d => { d.goldBuffLeftTime = 2; d.speedUpLeftTime = 2; });
+        Play.Saved(d => { d.goldBuffLeftTime = 2; d.speedUpLeftTime = 2; });
         Play.Start();
         RewardManager reward = Play.Find<RewardManager>("RewardManager");
         float goldIncrease = GameManager.achieveGoldIncrease - 0.5f;
@@ -328,7 +316,7 @@ public class ServicesTests
     [Fact]
     public void EverySecondMapExitShowsTheInterstitial()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         Play.Start();
         string Leave() => Printed(() =>
         {
@@ -344,7 +332,7 @@ public class ServicesTests
     [Fact]
     public void EachInHouseGameGivesItsOrbsOnceAndTheOfferGoesWhenFourAreTaken()
     {
-        Saved(d => { });
+        Play.Saved(d => { });
         Play.Start();
         RewardManager reward = Play.Find<RewardManager>("RewardManager");
         string printed = Printed(() =>
@@ -370,7 +358,7 @@ public class ServicesTests
     [Fact]
     public void AnAnsweredReviewAndAClaimedLiteGameAreNotOfferedAgain()
     {
-        Saved(d => { d.currentStage = 18; d.furthestStage = 18; d.reviewPanel = true; d.ahriLitePanel = false; d.getOrbByAhriLite = true; d.itemPossess_HP[1] = 40; d.currentHp = new Money(1, 2); });
+        Play.Saved(d => { d.currentStage = 18; d.furthestStage = 18; d.reviewPanel = true; d.ahriLitePanel = false; d.getOrbByAhriLite = true; d.itemPossess_HP[1] = 40; d.currentHp = new Money(1, 2); });
         Play.Start();
         GameManager game = Play.Find<GameManager>("GameManager");
 
@@ -389,7 +377,7 @@ public class ServicesTests
     [Fact]
     public void OnlyTheOtherTwoCodesAsWrittenResetAndReward()
     {
-        Saved(d => { d.currentOrb = 1; d.skinLevel[0] = 3; });
+        Play.Saved(d => { d.currentOrb = 1; d.skinLevel[0] = 3; });
         Play.Start();
         RewardForBug code = Play.Find<RewardForBug>("RewardForBug");
 
