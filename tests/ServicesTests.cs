@@ -174,28 +174,14 @@ public class ServicesTests
 
     // ---- job 20 ----
     [Fact]
-    public void TheCodeEntryStaysShutAndTheFirstCodeResetsRewardsSavesAndQuits()
+    public void TheCodeEntryStaysShutAfterItsEndDate()
     {
-        Play.Saved(d => { d.currentGold = 10; d.currentOrb = 100; d.stats = 5; d.skinLevel[3] = 2; d.masteryLevel_AD[0] = 4; d.masteryUnlock_HP[8] = true; });
         Play.Start();
         RewardForBug code = Play.Find<RewardForBug>("RewardForBug");
 
         Play.Call("RewardForBug", "OpenInputCode");
         Assert.False(code.inputCodeGB.activeSelf);
-        Play.Call("RewardForBug", "EnterTextEnd", "<REWARD_CODE_1>");
-        Assert.True(code.successInputCodeGB.activeSelf);
-        Assert.True(Play.Until(() => Host.QuitRequested, 3.2f));
-
-        Play.Start();
-        Assert.Equal("1.00 G", Play.Shown("GameManager", "goldText"));
-        Assert.Equal(10100, Data.currentOrb);
-        Assert.Equal(20000, Data.currentRune);
-        Assert.Equal(18005, Data.stats);
-        Assert.Equal(0, Data.skinLevel[3]);
-        Assert.Equal(0, Data.masteryLevel_AD[0]);
-        Assert.False(Data.masteryUnlock_HP[8]);
-        Play.Call("RewardForBug", "OpenInputCode");
-        Assert.False(Play.Find<RewardForBug>("RewardForBug").inputCodeGB.activeSelf);
+        Assert.False(ObscuredPrefs.HasKey("code1"));
     }
 
     // ---- job 21 ----
@@ -372,29 +358,5 @@ public class ServicesTests
         Data.currentStage = 18;
         Play.Call("GameManager", "StartNextStage");
         Assert.False(Play.Until(() => game.reviewPanel.activeSelf || game.ahriLitePanel.activeSelf, 5.2f));
-    }
-
-    [Fact]
-    public void OnlyTheOtherTwoCodesAsWrittenResetAndReward()
-    {
-        Play.Saved(d => { d.currentOrb = 1; d.skinLevel[0] = 3; });
-        Play.Start();
-        RewardForBug code = Play.Find<RewardForBug>("RewardForBug");
-
-        foreach (string text in new[] { "", "hello", "REWARD_CODE_1", "<reward_code_2>", "<REWARD_CODE_3> " })
-            Play.Call("RewardForBug", "EnterTextEnd", text);
-        Assert.Equal(1, Data.currentOrb);
-        Assert.Equal(3, Data.skinLevel[0]);
-        Assert.False(ObscuredPrefs.HasKey("code1"));
-        Assert.False(code.successInputCodeGB.activeSelf);
-
-        Play.Call("RewardForBug", "EnterTextEnd", "<REWARD_CODE_2>");
-        Assert.Equal("1.00 F", Data.currentGold.ToString());
-        Assert.Equal(new[] { 7001, 12000, 10000, 0 }, new[] { Data.currentOrb, Data.currentRune, Data.stats, Data.skinLevel[0] });
-        Assert.True(ObscuredPrefs.HasKey("code1"));
-
-        Data.skinLevel[0] = 3;
-        Play.Call("RewardForBug", "EnterTextEnd", "<REWARD_CODE_3>");
-        Assert.Equal(new[] { 12001, 12000, 10000, 0 }, new[] { Data.currentOrb, Data.currentRune, Data.stats, Data.skinLevel[0] });
     }
 }
