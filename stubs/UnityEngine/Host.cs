@@ -365,8 +365,10 @@ namespace UnityEngine
                     if (a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
-                    foreach (var mb in Behaviours(a.gameObject)) if (!a.destroyed && !b.destroyed) Message(mb, "OnTriggerEnter2D", b);
-                    foreach (var mb in Behaviours(b.gameObject)) if (!a.destroyed && !b.destroyed) Message(mb, "OnTriggerEnter2D", a);
+                    // An earlier message this frame may have switched either side off: it is told nothing more.
+                    bool Live() => !a.destroyed && !b.destroyed && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy;
+                    foreach (var mb in Behaviours(a.gameObject)) if (Live()) Message(mb, "OnTriggerEnter2D", b);
+                    foreach (var mb in Behaviours(b.gameObject)) if (Live()) Message(mb, "OnTriggerEnter2D", a);
                 }
             touching = now;
         }
