@@ -223,6 +223,17 @@ public class ActionsTests
         Assert.Equal(2, Data.masteryLevel_main);
     }
 
+    [Fact]
+    public void TheRuneMasteryGivesTheNineRunesItsTextPromises()
+    {
+        Play.Saved(d => { d.currentRuby = 3; d.masteryUnlockCount_AP = 8; for (int i = 1; i < 9; i++) d.masteryUnlock_AP[i] = true; });
+        Play.Start();
+
+        Play.Call("MasteryInfoManager", "BuyNewMastery", 1);
+        Assert.True(Data.masteryUnlock_AP[0]);
+        Assert.Equal(9, Data.currentRune);
+    }
+
     // ---- job 10 ----
     [Fact]
     public void OrbsBuyAndUpgradeSkinsAndAnOwnedSkinIsWorn()
