@@ -143,13 +143,11 @@ namespace DG.Tweening
     sealed class MoveTween : Tween
     {
         readonly Vector3 end;
-        readonly bool snapping;
         Vector3 start;
 
-        public MoveTween(Transform target, Vector3 end, float duration, bool snapping) : base(target, duration)
+        public MoveTween(Transform target, Vector3 end, float duration) : base(target, duration)
         {
             this.end = end;
-            this.snapping = snapping;
         }
 
         protected override void Begin()
@@ -159,10 +157,7 @@ namespace DG.Tweening
 
         protected override void Apply(float p)
         {
-            Vector3 v = start + (end - start) * p;
-            if (snapping)
-                v = new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z));
-            target.position = v;
+            target.position = start + (end - start) * p;
         }
     }
 
@@ -275,9 +270,10 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        // No caller asks for snapping.
         public static Tween DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
-            return new MoveTween(target, endValue, duration, snapping);
+            return new MoveTween(target, endValue, duration);
         }
 
         public static Tween DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)

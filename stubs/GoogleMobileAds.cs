@@ -55,9 +55,6 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        /// <summary>Test switch: false makes interstitials not show.</summary>
-        public static bool Ready = true;
-
         readonly string adUnitId;
         bool loaded;
 
@@ -74,7 +71,7 @@ namespace GoogleMobileAds.Api
         // Shows the loaded ad once; without a loaded ad nothing happens.
         public void Show()
         {
-            if (!loaded || !Ready)
+            if (!loaded)
                 return;
             loaded = false;
             Host.Print("[ads] AdMob interstitial shown (unit " + adUnitId + ")");
@@ -83,9 +80,6 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        /// <summary>Test switch: false makes banners not show.</summary>
-        public static bool Ready = true;
-
         readonly string adUnitId;
         readonly AdSize adSize;
         readonly AdPosition position;
@@ -105,7 +99,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            if (loaded && Ready)
+            if (loaded)
                 Host.Print("[ads] AdMob banner shown (unit " + adUnitId + ", " + adSize + ", " + position + ")");
         }
     }

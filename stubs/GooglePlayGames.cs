@@ -174,7 +174,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, string> e in games)
                 sb.Append(ObscuredPrefs.Escape(e.Key)).Append('\t').Append(ObscuredPrefs.Escape(e.Value)).Append('\n');
-            ObscuredPrefs.WriteFile(FilePath, sb.ToString());
+            File.WriteAllText(FilePath, sb.ToString());
             Host.Print("[play games] saved game '" + game.Filename + "' written (" + data.Length + " bytes)");
             callback(SavedGameRequestStatus.Success, game);
         }

@@ -97,17 +97,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, KeyValuePair<char, string>> e in entries)
                 sb.Append(e.Value.Key).Append('\t').Append(Escape(e.Key)).Append('\t').Append(Escape(e.Value.Value)).Append('\n');
-            WriteFile(FilePath, sb.ToString());
-        }
-
-        // Written beside and moved over, so a crash never leaves half a file.
-        internal static void WriteFile(string path, string text)
-        {
-            string dir = Path.GetDirectoryName(Path.GetFullPath(path));
-            Directory.CreateDirectory(dir);
-            string temp = path + ".tmp";
-            File.WriteAllText(temp, text);
-            File.Move(temp, path, true);
+            File.WriteAllText(FilePath, sb.ToString());
         }
 
         internal static string Escape(string s)

@@ -8,19 +8,16 @@ namespace UnityEngine
     // An art asset: a name only.
     public class Sprite : Object
     {
-        public Sprite() { }
         public Sprite(string name) { this.name = name; }
     }
 
     public class AudioClip : Object
     {
-        public AudioClip() { }
         public AudioClip(string name) { this.name = name; }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Vector2 size = new Vector2(1, 1);
         public Bounds bounds => new Bounds(transform.position, Vector3.Scale(new Vector3(size.x, size.y, 0), transform.lossyScale));
     }
@@ -39,8 +36,7 @@ namespace UnityEngine
         public float deactivateAfter;
         internal float played;
         readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        public string lastTrigger;
-        public void SetTrigger(string name) { lastTrigger = name; }
+        public void SetTrigger(string name) { }
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
     }
@@ -58,34 +54,28 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying;
         // The last clip played, for the host to show.
         public AudioClip lastPlayed;
-        public void Play() { isPlaying = clip != null; lastPlayed = clip; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { lastPlayed = clip; }
+        public void Stop() { }
         public void PlayOneShot(AudioClip c) { lastPlayed = c; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
     }
 
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force; }
+        public void AddForce(Vector2 force, ForceMode2D mode) { }
     }
 
-    // A box (size and offset) around the transform's world position.
+    // A box (size) around the transform's world position.
     public class Collider2D : Behaviour
     {
         public Vector2 size = new Vector2(1, 1);
-        public Vector2 offset;
-        public bool isTrigger = true;
 
         internal (float minX, float minY, float maxX, float maxY) Box()
         {
             Vector3 s = transform.lossyScale, c = transform.position;
             float w = System.Math.Abs(size.x * s.x) / 2, h = System.Math.Abs(size.y * s.y) / 2;
-            float cx = c.x + offset.x * s.x, cy = c.y + offset.y * s.y;
-            return (cx - w, cy - h, cx + w, cy + h);
+            return (c.x - w, c.y - h, c.x + w, c.y + h);
         }
         internal bool Overlaps(Collider2D o)
         {
@@ -104,7 +94,6 @@ namespace UnityEngine
         public Collider2D collider;
         public Vector2 point;
         public Transform transform => collider == null ? null : collider.transform;
-        public static implicit operator bool(RaycastHit2D h) => h.collider != null;
     }
 
     public struct Ray2D

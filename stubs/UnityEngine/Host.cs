@@ -15,10 +15,8 @@ namespace UnityEngine
     {
         public const float FrameStep = 1f / 30f;
         public static TextWriter Output = Console.Out;
-        public static TextWriter LogOutput = Console.Error;
         // Raised once a frame after Update, coroutines and invokes (the tweens run from it).
         public static event Action FrameEnd;
-        public static readonly List<Exception> Exceptions = new List<Exception>();
         public static bool QuitRequested;
         public static int FrameCount;
 
@@ -31,7 +29,7 @@ namespace UnityEngine
         static Dictionary<FieldInfo, object> staticSnapshot;
 
         public static void Print(string line) { Output.WriteLine(line); Output.Flush(); }
-        public static void Log(string line) { LogOutput.WriteLine(line); }
+        public static void Log(string line) { Console.Error.WriteLine(line); }
 
         // A fresh engine: statics as the program started, no objects, time 0; then scene 0.
         public static void Boot()
@@ -48,7 +46,7 @@ namespace UnityEngine
         {
             RestoreStatics();
             foreach (var go in objects.ToList()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
-            objects.Clear(); Changed(); invokes.Clear(); destroys.Clear(); touching.Clear(); Exceptions.Clear();
+            objects.Clear(); Changed(); invokes.Clear(); destroys.Clear(); touching.Clear();
             FrameEnd = null;
             pendingScene = -1; QuitRequested = false; FrameCount = 0;
             Time.Reset(); Input.Clear();
@@ -149,7 +147,6 @@ namespace UnityEngine
         }
         public static void ReportException(Exception e)
         {
-            Exceptions.Add(e);
             Log("exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         }
         static void Message(MonoBehaviour mb, string name, params object[] args)
@@ -395,17 +392,16 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale
         {
             get { return scale; }
             set { scale = Math.Max(0f, value); }
         }
-        internal static void Reset() { scale = 1; time = deltaTime = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = 0; }
+        internal static void Reset() { scale = 1; time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0; }
         internal static void Advance(float step)
         {
-            unscaledDeltaTime = step; unscaledTime += step; realtimeSinceStartup += step;
+            unscaledDeltaTime = step; realtimeSinceStartup += step;
             deltaTime = step * scale; time += deltaTime;
         }
     }

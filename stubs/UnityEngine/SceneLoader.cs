@@ -1,5 +1,5 @@
 // Stand-in for the game engine (UnityEngine): builds a scene from its scene data file
-// (Scenes/<name>.json beside the assembly, or in GAME_SCENES). The format: objects and prefabs,
+// (Scenes/<name>.json beside the assembly). The format: objects and prefabs,
 // each with name, tag, layer, active, pos, rot, scale, components (type + field values) and
 // children. References are "@scene/path", "#prefab/path" or "~own/path"; Sprites and AudioClips
 // are names. Widget fields the data leaves out are filled with blank child objects named
@@ -30,9 +30,7 @@ namespace UnityEngine
 
         public static string SceneFile(int index)
         {
-            string dir = Environment.GetEnvironmentVariable("GAME_SCENES");
-            if (string.IsNullOrEmpty(dir)) dir = Path.Combine(AppContext.BaseDirectory, "Scenes");
-            return Path.Combine(dir, SceneNames[index] + ".json");
+            return Path.Combine(AppContext.BaseDirectory, "Scenes", SceneNames[index] + ".json");
         }
 
         internal static void Load(int index)

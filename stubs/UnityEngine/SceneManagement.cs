@@ -14,14 +14,11 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        public static int activeSceneIndex = -1;
-
         // Drops the current scene's objects (those kept by DontDestroyOnLoad stay) and builds scene i.
         public static void LoadScene(int sceneBuildIndex)
         {
             foreach (var go in Host.objects.Where(g => g.transform.parent == null && g.InScene && !g.persistent).ToList())
                 Host.DestroyNow(go);
-            activeSceneIndex = sceneBuildIndex;
             Host.Print("[scene] " + sceneBuildIndex + " " + SceneLoader.SceneNames[sceneBuildIndex]);
             SceneLoader.Load(sceneBuildIndex);
         }
@@ -54,6 +51,5 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
     }
 }

@@ -41,7 +41,6 @@ namespace UnityEngine.UI
         public class ButtonClickedEvent : UnityEvent { }
         public bool interactable = true;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public Image image => GetComponent<Image>();
 
         // What a tap on the button does: its listeners run only while it can be pressed.
         public bool Click()
