@@ -25,8 +25,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             }
         }
 
-        /// <summary>Forgets what is in memory and reads the file again (for tests and restarts).</summary>
-        public static void Reload()
+        // Reads the file into memory.
+        static void Reload()
         {
             entries = new Dictionary<string, KeyValuePair<char, string>>();
             if (!File.Exists(FilePath))

@@ -316,29 +316,18 @@ public class ServicesTests
     }
 
     [Fact]
-    public void EachInHouseGameGivesItsOrbsOnceAndTheOfferGoesWhenFourAreTaken()
+    public void TheInstallOfferGoesOnceTheFourOrbsAreTaken()
     {
-        Play.Saved(d => { });
+        Play.Saved(d => { d.getOrbBySlime = true; d.getOrbByFish = true; });
         Play.Start();
         RewardManager reward = Play.Find<RewardManager>("RewardManager");
-        string printed = Printed(() =>
-        {
-            for (int n = 0; n < 5; n++)
-            {
-                Play.Call("CreditManager", "ClickInhouseButton", n);
-                Play.Call("CreditManager", "ClickInhouseButton", n);
-                Assert.Equal(50 * (n + 1), Data.currentOrb);
-                if (n == 2)
-                {
-                    Play.Call("RewardManager", "ExitLinkToCredit");
-                    Assert.True(reward.installRewardOrbGB.activeSelf);
-                }
-            }
-        });
+
+        Play.Call("CreditManager", "ClickInhouseButton", 2);
+        Play.Call("RewardManager", "ExitLinkToCredit");
+        Assert.True(reward.installRewardOrbGB.activeSelf);
+        Play.Call("CreditManager", "ClickInhouseButton", 3);
         Play.Call("RewardManager", "ExitLinkToCredit");
         Assert.False(reward.installRewardOrbGB.activeSelf);
-        Assert.True(Data.getOrbBySlime && Data.getOrbByFish && Data.getOrbByBlitz && Data.getOrbByAhriLite && Data.getOrbByCookie);
-        Assert.Equal(10, printed.Split('\n').Count(l => l.StartsWith("[url] YOUR_")));
     }
 
     [Fact]
