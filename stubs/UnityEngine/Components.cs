@@ -19,7 +19,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Vector2 size = new Vector2(1, 1);
-        public Bounds bounds => new Bounds(transform.position, Vector3.Scale(new Vector3(size.x, size.y, 0), transform.lossyScale));
+        public Bounds bounds => new Bounds { size = Vector3.Scale(new Vector3(size.x, size.y, 0), transform.lossyScale) };
     }
 
     public class SpriteRenderer : Renderer

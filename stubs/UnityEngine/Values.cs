@@ -99,7 +99,6 @@ namespace UnityEngine
     public struct Bounds
     {
         public Vector3 size;
-        public Bounds(Vector3 center, Vector3 size) { this.size = size; }
     }
 
     public struct LayerMask
