@@ -1034,7 +1034,6 @@ public class GameManager : MonoBehaviour
         
         mapInfoManager.SetRiftText();
 
-        MapInfoManager.enterMapCount++;
         mapInfoManager.mapList[0].button.interactable=true;
         mapInfoManager.mapList[1].button.interactable=true;
     
@@ -1056,7 +1055,6 @@ public class GameManager : MonoBehaviour
             DataManager.Instance.orbMapLevel++;
         }
         mapInfoManager.SetRiftText();
-        MapInfoManager.enterMapCount++;
         mapInfoManager.mapList[0].button.interactable=true;
         mapInfoManager.mapList[1].button.interactable=true;
 

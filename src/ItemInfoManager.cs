@@ -576,7 +576,8 @@ public class ItemInfoManager : MonoBehaviour
             sum += itemPro_AD[num].itemBasicPrice * (Lanvabex.Money)ReplacePow(increasePriceWeight, DataManager.Instance.itemPossess_AD[num] + i);
         }
 
-        // Unaffordable packs leave the button in its current state. It is not hidden here.
+        // An unaffordable pack hides the button, so an offer made at a lower level can't be
+        // bought at its old sum.
         if (DataManager.Instance.currentGold >= sum)
         {
             itemList_AD[num].purchasePrice25Text.text = "" + sum.ToString();
@@ -592,6 +593,10 @@ public class ItemInfoManager : MonoBehaviour
             if (button25ADCor[num] != null)
                 StopCoroutine(button25ADCor[num]);
             button25ADCor[num] = StartCoroutine(Close25ADButton(itemList_AD[num].button_25));
+        }
+        else
+        {
+            itemList_AD[num].button_25.SetActive(false);
         }
     }
     IEnumerator Close25ADButton(GameObject button)
@@ -742,6 +747,10 @@ public class ItemInfoManager : MonoBehaviour
                 StopCoroutine(button25APCor[num]);
             button25APCor[num] = StartCoroutine(Close25APButton(itemList_AP[num].button_25));
         }
+        else
+        {
+            itemList_AP[num].button_25.SetActive(false);
+        }
     }
     IEnumerator Close25APButton(GameObject button)
     {
@@ -885,6 +894,10 @@ public class ItemInfoManager : MonoBehaviour
             if (button25HPCor[num] != null)
                 StopCoroutine(button25HPCor[num]);
             button25HPCor[num] = StartCoroutine(Close25HPButton(itemList_HP[num].button_25));
+        }
+        else
+        {
+            itemList_HP[num].button_25.SetActive(false);
         }
     }
     IEnumerator Close25HPButton(GameObject button)

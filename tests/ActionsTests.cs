@@ -165,6 +165,15 @@ public class ActionsTests
         TextManager text = Play.Find<TextManager>("TextManager");
         Assert.Equal(text.starActiveSprites[0], text.starImage[0].sprite);
         Assert.Equal(text.starInactiveSprites[1], text.starImage[1].sprite);
+
+        // A purchase that leaves the next pack unaffordable takes the pack away, so the pack of
+        // the level before can't be bought at its lower sum.
+        Play.Call("MenuController", "StopTimeScale");
+        Data.currentGold = 430;
+        Play.Call("ItemInfoManager", "Shop_Purchase_AP_Item", 0);
+        Assert.True(items.itemList_AP[0].button_25.activeSelf);
+        Play.Call("ItemInfoManager", "Shop_Purchase_AP_Item", 0);
+        Assert.False(items.itemList_AP[0].button_25.activeSelf);
     }
 
     // ---- job 8 ----

@@ -22,6 +22,7 @@ public class MoneyTests
         Assert.Equal("6.00 C", (new Money(2, 1) * new Money(3, 2)).ToString());
         Assert.Equal("2.00 A", (new Money(6, 2) / new Money(3, 1)).ToString());
         Assert.Equal(0.5, (double)(new Money(1) / new Money(2)), 3);
+        Assert.Equal(1e39, (double)new Money(1, 13), 1e24);
     }
 
     [Fact]

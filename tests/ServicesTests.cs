@@ -309,10 +309,20 @@ public class ServicesTests
             Play.Call("MapInfoManager", "EnterMap", 6);
             Play.Call("GameManager", "OutMapAndNormalStage");
         });
+        // A map whose boss dies is left once too.
+        string Clear() => Printed(() =>
+        {
+            Play.Call("MapInfoManager", "EnterMap", 6);
+            Play.Find<Spawner>("Spawner").SpawnMapBoss();
+            GameObject.FindGameObjectsWithTag("EnemyParent").Select(e => e.GetComponent<MinionController>()).Single(m => m.mapBoss).TakeDamage(new Money(1, 10), true, false);
+            Host.Step();
+        });
 
         Assert.DoesNotContain("interstitial", Leave());
         Assert.Contains("[ads] AdMob interstitial shown", Leave());
         Assert.DoesNotContain("interstitial", Leave());
+        Assert.Contains("[ads] AdMob interstitial shown", Clear());
+        Assert.DoesNotContain("interstitial", Clear());
     }
 
     [Fact]

@@ -304,8 +304,7 @@ namespace Lanvabex
 
 		public static explicit operator double(Money money)
 		{
-			// The 1000^unit factor is computed in float, which overflows to infinity from unit 13.
-			return money.value * Mathf.Pow(UnitRate, money.unit);
+			return money.value * Math.Pow(UnitRate, money.unit);
 		}
 		
 		public static implicit operator Money(string value)
