@@ -673,8 +673,8 @@ public class GameManager : MonoBehaviour
         yield return new WaitForSeconds(0.2f);        // aninmator lock 풀리기까지 약간의 간격이 필요함.
         for(int i=0;i<skillButton.Length;i++){
             // A button reopens only if its own cooldown text is hidden, that is, its cooldown has
-            // already ended. The skill just cast is left for its cooldown timer to unlock.
-            if(skillNum!=i&&!skillCoolTimeText[i].enabled){
+            // already ended; the skill just cast too, when its cooldown ended under the lock.
+            if(!skillCoolTimeText[i].enabled){
                 skillButton[i].interactable=true;
             }
         }

@@ -248,8 +248,9 @@ public class MinionController : MonoBehaviour
             if (!baron)
                 minionSprite.DORotate(new Vector3(0f, 0f, Random.Range(90f, 360f)), 0.5f, RotateMode.FastBeyond360);
 
-            // The jump height is an absolute target, offset from reAttackPos.y.
-            tween = minionSprite.DOJump(reAttackPos + new Vector3(-0.5f, 0.1f, 0f), reAttackPos.y + jumpPower, 1, 0.5f).SetEase(Ease.Linear).OnComplete(() => ForceToBack());
+            // A unit that the counterhit killed has its death hop running, so it starts no jump.
+            if (currentHp > 0)
+                tween = minionSprite.DOJump(reAttackPos + new Vector3(-0.5f, 0.1f, 0f), jumpPower, 1, 0.5f).SetEase(Ease.Linear).OnComplete(() => ForceToBack());
         }
     }
 
@@ -288,7 +289,7 @@ public class MinionController : MonoBehaviour
         {
             // This shorter, lower hop is used for normal-attack kills. Skill kills skip it and
             // call Die directly.
-            tween = minionSprite.DOJump(reAttackPos + new Vector3(-1f, 0.1f, 0f), reAttackPos.y + jumpPower * 0.7f, 1, 0.3f).SetEase(Ease.Linear).OnComplete(() => Die());
+            tween = minionSprite.DOJump(reAttackPos + new Vector3(-1f, 0.1f, 0f), jumpPower * 0.7f, 1, 0.3f).SetEase(Ease.Linear).OnComplete(() => Die());
         }
     }
 
@@ -428,13 +429,13 @@ public class MinionController : MonoBehaviour
             if (GameManager.criticalProbability > Random.Range(0f, 1f))
             {
                 // The instant-kill chance is 15% per level of skin slot 4, checked only after a
-                // crit has been rolled and never against bosses. The damage text shows the crit AD
-                // amount even for AP hits.
+                // crit has been rolled and never against bosses. The damage text shows the crit
+                // amount of the hit's own kind.
                 if (SkinInfoManager.instantKill && Random.Range(0f, 100f) < 15f * DataManager.Instance.skinLevel[4])
                 {
                     Lanvabex.Money remainHp = currentHp;
                     currentHp -= remainHp;
-                    gameManager.ShowMinionDamageText(damage * (1 + GameManager.multipleAD) * GameManager.criticalAdditionalDamage, minionSprite.position, true, true);
+                    gameManager.ShowMinionDamageText(damage * (1 + (AD ? GameManager.multipleAD : GameManager.multipleAP)) * GameManager.criticalAdditionalDamage, minionSprite.position, true, true);
                 }
                 else
                 {

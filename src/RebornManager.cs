@@ -244,6 +244,7 @@ public class RebornManager : MonoBehaviour
 
     void TempRubyText()
     {
+        CalculateRubyByStage();
         tempRubyText.text = "" + checkOverflow(Mathf.RoundToInt((DataManager.Instance.tempRubyByChampion + rubyByStage) * (1 + GameManager.increaseRubyByReborn)));
     }
 

@@ -335,6 +335,9 @@ public class RewardManager : MonoBehaviour
         {
             yield return null;
         }
+        // A boost granted during that wait runs its own countdown, and is left to it.
+        if (DataManager.Instance.speedUpLeftTime > 0f)
+            yield break;
         // Sets speed to 1 even if the player had already switched the boost off.
         Time.timeScale = 1f;
         speedUpOn = false;

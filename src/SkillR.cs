@@ -25,7 +25,7 @@ public class SkillR : MonoBehaviour
                 // The collider is off during the jump so the same minion isn't hit again in
                 // mid-air.
                 coll.GetComponent<Collider2D>().enabled = false;
-                coll.transform.DOJump(spawnPos[Random.Range(0, spawnPos.Length)].transform.position, coll.transform.position.y + 2, 1, 1f).SetEase(Ease.Linear).OnComplete(() =>
+                coll.transform.DOJump(spawnPos[Random.Range(0, spawnPos.Length)].transform.position, 2, 1, 1f).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     // The minion may be gone by the end of the one-second jump, so everything is
                     // re-checked before resetting its rotation, start position and collider.

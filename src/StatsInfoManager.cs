@@ -89,10 +89,9 @@ public class StatsInfoManager : MonoBehaviour
                 }
                 else if (statsNum == 4)
                 {
-                    // MP is an int, so the fractional part of each level's gain is dropped here.
-                    // The truncation happens per level, unlike InitPossessStats, which truncates
-                    // the whole sum once.
-                    GameManager.MP += (int)(statsPro[statsNum].statsBasicAbility + statsPro[statsNum].statsIncreaseAbility * DataManager.Instance.statsLevel[statsNum]);
+                    // MP is an int, so this adds the change in the truncated whole sum, as
+                    // InitPossessStats truncates it once on load.
+                    GameManager.MP += (int)(statsPro[statsNum].statsCurrentAbility + (statsPro[statsNum].statsBasicAbility + statsPro[statsNum].statsIncreaseAbility * DataManager.Instance.statsLevel[statsNum])) - (int)statsPro[statsNum].statsCurrentAbility;
                 }
                 else if (statsNum == 5)
                 {
@@ -125,7 +124,7 @@ public class StatsInfoManager : MonoBehaviour
                 SoundManager.Instance.BuySound();
                 DataManager.Instance.stats -= SetStatsSpecialPrice(statsPro[statsNum].statsBasicPrice, DataManager.Instance.statsLevel[statsNum]);
 
-                GameManager.getStatsAmount += (int)(statsPro[statsNum].statsBasicAbility + statsPro[statsNum].statsIncreaseAbility * DataManager.Instance.statsLevel[statsNum]);
+                GameManager.getStatsAmount += (int)(statsPro[statsNum].statsCurrentAbility + (statsPro[statsNum].statsBasicAbility + statsPro[statsNum].statsIncreaseAbility * DataManager.Instance.statsLevel[statsNum])) - (int)statsPro[statsNum].statsCurrentAbility;
 
                 DataManager.Instance.statsLevel[statsNum]++;
                 CalculateStatsAbility();

@@ -70,7 +70,7 @@ public class ZzrotController : MonoBehaviour
             // 스킨 효과 처치 - 정의의 심판
             if (SkinInfoManager.instantKill && UnityEngine.Random.Range(0f, 100f) < 15f * DataManager.Instance.skinLevel[4]) {
                 currentHp -= currentHp;
-                gameManager.ShowMinionDamageText(damage * (Money)(GameManager.multipleAD + 1f) * (Money)GameManager.criticalAdditionalDamage, transform.position, true, true);
+                gameManager.ShowMinionDamageText(damage * (Money)(GameManager.multipleAP + 1f) * (Money)GameManager.criticalAdditionalDamage, transform.position, true, true);
             } else {
                 currentHp -= damage * (Money)(GameManager.multipleAP + 1f) * (Money)GameManager.criticalAdditionalDamage;
                 gameManager.ShowMinionDamageText(damage * (Money)(GameManager.multipleAP + 1f) * (Money)GameManager.criticalAdditionalDamage, transform.position, true, false);
